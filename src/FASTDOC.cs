@@ -1091,9 +1091,10 @@ namespace LANNOVIA
                             PositionsOf93.Add(RowahNumbers.Count - 1);
                    
 
-                    // Scanning resumes after the closing mark, so an entry's closing mark is never
-                    // taken as the next opening mark.
-                    Position = NextIndex + 3;
+                    // Scanning resumes after the closing mark (the next search starts at
+                    // Position + 1), so an entry's closing mark is never taken as the next opening
+                    // mark, and a mark right after it is still found.
+                    Position = NextIndex + 2;
                     NarratorName = NarratorName.Trim();
                     NarratorName = RemoveTarmyz(NarratorName);
                     Narrators.Add(NarratorName);

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 using System.IO;
-using Seldalin.Util;
 using System.Data.OleDb;
 
 
@@ -2714,18 +2713,74 @@ namespace LANNOVIA {
                     WriteErrorInFile(ErrorString);
                     return -1;
                 }
-                string[] Kanaz = RawyRecord.Split('\t');
-                int RawyRotba;
-                try {
-                    RawyRotba = int.Parse(Kanaz[11].Trim());
-                    if (RawyRotba >= 20) RawyRotba = 1;
-                } catch {
-                    RawyRotba = 0;
-                }
+                int RawyRotba = GetRawyRotba(RawyRecord.Split('\t'));
                 if (RawyRotba > max) max = RawyRotba;
             }
             return max;
         }        
+
+        /// <summary>
+        /// Rank of a narrator record: field 11, where 20 and above count as 1 and unparsable
+        /// values count as 0.
+        /// </summary>
+        private static int GetRawyRotba(string[] Kanaz) {
+            int RawyRotba;
+            try {
+                RawyRotba = int.Parse(Kanaz[11].Trim());
+                if (RawyRotba >= 20) RawyRotba = 1;
+            } catch {
+                RawyRotba = 0;
+            }
+            return RawyRotba;
+        }
+
+        /// <summary>
+        /// Collects the chain's narrators by rank (capped at 12): their short names, with the
+        /// field 12 note after " وهو ", go into RotbaArray and their count into
+        /// ArrayNoOfRowahInRotba. It also fills the unknown (rank 0) and concealment statics.
+        /// Marker IDs are skipped. Returns the weakest rank, or -1 when a record is missing.
+        /// </summary>
+        private static int MinRotbaInSanad(string[] RowahIDs, ref string[] RotbaArray, ref int[] ArrayNoOfRowahInRotba) {
+            int max = 0;
+            string UnknownNames = "";
+            UnknownCount = 0;
+            bUnkownSahaby = false;
+            TadleeseArray.Clear();
+            TadleeseRotba.Clear();
+            ShiekhElModales.Clear();
+            for (int i = 0; i < RowahIDs.Length; i++) {
+                string id = RowahIDs[i].Trim();
+                if (id == "" || id == "30000" || id == "30001" || id == "30002" || id == "1131") continue;
+                string RawyRecord = Rawy.Get_Rawy_Record(id).Trim();
+                if (RawyRecord == "") {
+                    WriteErrorInFile(HadithID + "\t" + String.Join(",", RowahIDs) + "\t" + id);
+                    return -1;
+                }
+                string[] Kanaz = RawyRecord.Split('\t');
+                int RawyRotba = Math.Min(GetRawyRotba(Kanaz), 12);
+                string ShortName = Rawy.Extract_SubPart_From_Rawy_Name(Kanaz[3]);
+                string Name = (Kanaz[12].Trim() != "") ? ShortName + " وهو " + Kanaz[12].Trim() : ShortName;
+                RotbaArray[RawyRotba] = (RotbaArray[RawyRotba] == null) ? Name : RotbaArray[RawyRotba] + " ، و" + Name;
+                ArrayNoOfRowahInRotba[RawyRotba]++;
+                if (RawyRotba == 0) {
+                    UnknownCount++;
+                    UnknownNames = (UnknownNames == "") ? ShortName : UnknownNames + " و" + ShortName;
+                    if (Kanaz[13].Trim() == "1") bUnkownSahaby = true;
+                }
+                if (Kanaz[15].Trim() == "1") {
+                    TadleeseArray.Add(id);
+                    TadleeseRotba.Add(RawyRotba);
+                    ShiekhElModales.Add(i + 1 < RowahIDs.Length ? RowahIDs[i + 1].Trim() : "");
+                }
+                if (RawyRotba > max) max = RawyRotba;
+            }
+            if (UnknownCount > 0) UnkownRawyCmt = "لجهالة " + UnknownNames;
+            return max;
+        }
+
+        private static int MinRotbaInSanad_Bokhary_Moslem(string[] RowahIDs, ref string[] RotbaArray, ref int[] ArrayNoOfRowahInRotba) {
+            return MinRotbaInSanad(RowahIDs, ref RotbaArray, ref ArrayNoOfRowahInRotba);
+        }
 
         /// <summary>
         /// Appends one tab-separated line per lookup failure to ErrorInHokm.txt in the working
