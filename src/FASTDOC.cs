@@ -96,10 +96,13 @@ namespace LANNOVIA
 
 
 
-        /// Returns Hadith Sanad Text.
+        /// Returns Hadith Sanad Text: the text before the matn, found by the marks GetMatn uses.
         public string GetSanadText()
         {
-            return null;
+            int Start = Hadith_Text.IndexOf("/27");
+            if (Start == -1 || (Hadith_Text.IndexOf("/27", Start + 3) == -1 && Hadith_Text.Substring(Start + 3).Trim() == "*"))
+                Start = Hadith_Text.IndexOf("/20");
+            return (Start == -1) ? "" : Hadith_Text.Substring(0, Start);
         }
 
         public static string[] GetSanads(string HadithID)
@@ -352,8 +355,9 @@ namespace LANNOVIA
                             FinalSanads.Add(Sc2);
                             FinalBookNameArray.Add(NonImportantBooksNames[j]);
                             // The index is not advanced after RemoveAt, because the next item
-                            // shifts into slot j.
+                            // shifts into slot j of both lists.
                             NonImportantSanads.RemoveAt(j);
+                            NonImportantBooksNames.RemoveAt(j);
 
                         }
                         else
@@ -700,7 +704,7 @@ namespace LANNOVIA
 
 
             StringBuilder F = new StringBuilder("");
-            F.Insert(0, First);
+            F.Insert(0, First, 0, It);
             return F.ToString() + "\n" + Last;
         }
 

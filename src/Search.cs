@@ -118,11 +118,11 @@ namespace LANNOVIA
 			if(Flag)
 			{
 				// Bounds are reset on every call because Ternary_Search narrows Start and End in
-				// place.
-				Start = 1;
+				// place. Only the hadeath index has a header line before record 1.
+				Start = Hadeath_Search ? 1 : 0;
 				End = Number_of_Lines;
 				int Position_of_CF = Ternary_Search(Searched_Token.Trim());
-				if(Position_of_CF > 0)
+				if(Position_of_CF >= 0)
 				{
 					Physical_Position = "";
 					Get_Position(Position_of_CF, ref Physical_Position);
@@ -132,9 +132,9 @@ namespace LANNOVIA
 					srO.BaseStream.Position = int.Parse(Physical_Position.Trim());
 					string Retrunable_Line = srO.ReadLine().Trim();
 					srO.Close();
-					// Different tokens can share a hash code, so outside hadeath mode the first
-					// tab-separated field must equal the token exactly.
-					if(!Hadeath_Search){
+					// Different tokens can share a hash code, so outside hadeath and Tahzeeb mode
+					// the first tab-separated field must equal the token exactly.
+					if(!Hadeath_Search && !Tahzeeb){
 						string Temp_Storage_String = Retrunable_Line.Split('\t')[0];
 						if(Temp_Storage_String != Searched_Token)return null;
 					}
@@ -151,10 +151,10 @@ namespace LANNOVIA
 		public string Get_Data_Encrypted(string Searched_Token){
 			if(Flag)
 			{
-				Start = 1;
+				Start = Hadeath_Search ? 1 : 0;
 				End = Number_of_Lines;
 				int Position_of_CF = Ternary_Search(Searched_Token.Trim());
-				if(Position_of_CF > 0)
+				if(Position_of_CF >= 0)
 				{
 					Physical_Position = "";
 					Get_Position(Position_of_CF, ref Physical_Position);
@@ -205,15 +205,14 @@ namespace LANNOVIA
 						int old_index_of = 0, index_of = 0;
 						string[] Line_at_Index;
 				
-						for(int Index = 0; Index  <  Lines.Length; Index++)
+						// old_index_of is the offset of the current line, so each key is taken at
+						// the start of its own line.
+						for(int Index = 0; Index  <  Lines.Length; old_index_of += Lines[Index].Length + 1, Index++)
 						{
 							Line_at_Index = Lines[Index].Split('\t');
 							if(Line_at_Index[0] == "")
 								continue;
-							// Searching from just past the previous hit makes repeated keys map to
-							// successive occurrences instead of all to the first.
-							index_of = Full_String.IndexOf(Line_at_Index[0]+"\t", old_index_of);
-							old_index_of = index_of + 1;
+							index_of = old_index_of;
 							CF_Linker = new CF_Object();
 							// Keys are stored only as string.GetHashCode values, so the index is
 							// valid only while the hash gives the values it gave when the file was
@@ -424,8 +423,8 @@ namespace LANNOVIA
 					Number_of_Lines++;
 					if(Length_of_Text > Line_Width)Line_Width = Length_of_Text;
 				}
-				// The 2 extra bytes cover the CR and LF that end each padded line.
-				this.Line_Width = Line_Width + 2;
+				// The extra bytes cover the newline that WriteLine ends each padded line with.
+				this.Line_Width = Line_Width + Environment.NewLine.Length;
 				srCr.Close();
 			}catch{}
 		}
