@@ -835,6 +835,7 @@ namespace LANNOVIA
                     return null;
                 // Ids above int range throw here, and the catch returns the empty record.
                 int num = int.Parse(id);
+                id = num.ToString();
                 if (num > 0 && num <= MaxRawyID)
                 {
                     Rec = RetrieveRawy(id.ToString());
@@ -2042,7 +2043,8 @@ namespace LANNOVIA
                     // row still starts with the token, or until end of file.
                     while (result == 0)
                     {
-                        Index.Add(int.Parse(csvRow_array[1]));
+                        if (!Index.Contains(int.Parse(csvRow_array[1])))
+                            Index.Add(int.Parse(csvRow_array[1]));
 
                         if (reader.Peek() != -1)
                         {
@@ -2487,7 +2489,7 @@ namespace LANNOVIA
 
             ArrayList Match_Results;
             Match_Results = Ordinary_Search_New(InputData);
-            if (Repeated_Tokens.Count == 0 && Match_Results.Count == 0)
+            if (Repeated_Tokens.Count > 0 && Match_Results.Count == 0)
                 Match_Results = Advanced_Search_New(ModifiedData);
 
             if (Match_Results.Count == 0)
@@ -2704,7 +2706,7 @@ namespace LANNOVIA
             if (Mawaally != "" && Mawaally != null)
             {
                 Mawaally = CleanString(Mawaally.Trim());
-                if (Mawaally.TrimStart(new char[] { ' ' }).Trim() != "مولى")
+                if (Mawaally.TrimStart(new char[] { ' ' }).Trim() != "مولي")
                     SearchMawaally(Mawaally);
             }
 
@@ -2762,7 +2764,9 @@ namespace LANNOVIA
                             break;
                     }
                     SearchV2(InputRawy);
-                    TArray = Oring2Arrays(TempID, OredArray);
+                    // A copy, because Oring2Arrays may hand back OredArray itself, cleared just
+                    // below.
+                    TArray = new ArrayList(Oring2Arrays(TempID, OredArray));
                     OredArray.Clear();
                     OredArray.AddRange(TArray);
                 }
@@ -3051,6 +3055,18 @@ namespace LANNOVIA
 
             cleanStr = text;
             tempStr = sTemp;
+
+            // A marker word such as "هو" or "كنيته" (a #sN word of sTemp) becomes a separator in
+            // the cleaned text, where one beside a comma or at either end disappears. originalStr
+            // is cut the same way, so that the word positions of the two texts stay aligned.
+            string[] OrgWords = originalStr.Split(' ');
+            string[] MarkWords = sTemp.Split(' ');
+            for (int i = 0; i < OrgWords.Length && i < MarkWords.Length; i++)
+                if (MarkWords[i].StartsWith("#s")) OrgWords[i] = "،";
+            originalStr = String.Join(" ", OrgWords);
+            while (originalStr.IndexOf("، ،") >= 0)
+                originalStr = originalStr.Replace("، ،", "،");
+            originalStr = originalStr.Trim(new char[] { '،', ' ' });
 
             // cat must be built before the loop, because each fragment reads its field code from
             // it.
@@ -3954,9 +3970,12 @@ namespace LANNOVIA
         private static void FindStates(string str)
         {
             str = ' ' + str.Trim() + ' ';
+            // A marker next to a comma or at either end makes one fragment of the cleaned text,
+            // as it does here once the blanks around the separators go.
+            str = System.Text.RegularExpressions.Regex.Replace(str, @"\s*([#,،])\s*", "$1");
             int indexStr = -1;
             char[] Sep = { '#',',','،' };
-            string[] StateArray = str.Split(Sep);
+            string[] StateArray = str.Split(Sep, StringSplitOptions.RemoveEmptyEntries);
             cat = new int[StateArray.Length];
             int markHere = 0;
             for(int i = 0;i<StateArray.Length ;i++)
@@ -4015,7 +4034,9 @@ namespace LANNOVIA
                     }
                       SearchV2(InputRawy);
                       
-                      ResultedIDs = Oring2Arrays(TempID, ResultedIDs);
+                      // A copy, because Oring2Arrays may hand back TempID itself, which the next
+                      // SearchV2 clears.
+                      ResultedIDs = new ArrayList(Oring2Arrays(TempID, ResultedIDs));
                 }
                     
                 if (First_Time)
@@ -4026,19 +4047,18 @@ namespace LANNOVIA
                 else
                     DiffResults = Anding2Arrays(DiffResults, ResultedIDs);
             }
-            SearchV2(ModifiedData);
-            DiffResults = Anding2Arrays(DiffResults, TempID);
-            if (Index.Count == 0 || !bAnding)
-                DiffResults.Clear();
-            else
+            if (SearchV2(ModifiedData))
             {
-                for (int i = 0; i < DiffResults.Count; i++)
-                {
-                    InputRawy = new Rawy();
-                    id = (int)DiffResults[i];
-                    InputRawy = RetrieveRawy(id.ToString());
-                    AReturn.Add(InputRawy);
-                }
+                DiffResults = Anding2Arrays(DiffResults, TempID);
+                if (Index.Count == 0 || !bAnding)
+                    DiffResults.Clear();
+            }
+            for (int i = 0; i < DiffResults.Count; i++)
+            {
+                InputRawy = new Rawy();
+                id = (int)DiffResults[i];
+                InputRawy = RetrieveRawy(id.ToString());
+                AReturn.Add(InputRawy);
             }
             
             return AReturn;
@@ -4276,9 +4296,8 @@ namespace LANNOVIA
                 Column_Number = "1";
                 for (int i = 0; i < Temp.Length; i++)
                 {
-                    // IndexOf compares the untrimmed token against trimmed stored tokens, so a
-                    // token with surrounding spaces never counts as a repeat.
-                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i])) >= 0)
+                    // Tokens are stored and looked up trimmed.
+                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i].Trim())) >= 0)
                     {
                         Columns[Token_Match_Result] = (string)Columns[Token_Match_Result] + Column_Number;
                         Match_Found = true;
@@ -4296,7 +4315,7 @@ namespace LANNOVIA
                 Temp = InputData.Lakab.Split(Sep);
                 Column_Number = "2";
                 for (int i = 0; i < Temp.Length; i++)
-                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i])) >= 0)
+                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i].Trim())) >= 0)
                         Columns[Token_Match_Result] = (string)Columns[Token_Match_Result] + Column_Number;
                     else
                     {
@@ -4310,7 +4329,7 @@ namespace LANNOVIA
                 Temp = InputData.Nasab.Split(Sep);
                 Column_Number = "3";
                 for (int i = 0; i < Temp.Length; i++)
-                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i])) >= 0)
+                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i].Trim())) >= 0)
                         Columns[Token_Match_Result] = (string)Columns[Token_Match_Result] + Column_Number;
                     else
                     {
@@ -4324,7 +4343,7 @@ namespace LANNOVIA
                 Temp = InputData.San3a.Split(Sep);
                 Column_Number = "4";
                 for (int i = 0; i < Temp.Length; i++)
-                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i])) >= 0)
+                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i].Trim())) >= 0)
                         Columns[Token_Match_Result] = (string)Columns[Token_Match_Result] + Column_Number;
                     else
                     {
@@ -4338,7 +4357,7 @@ namespace LANNOVIA
                 Temp = InputData.Wasf.Split(Sep);
                 Column_Number = "5";
                 for (int i = 0; i < Temp.Length; i++)
-                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i])) >= 0)
+                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i].Trim())) >= 0)
                         Columns[Token_Match_Result] = (string)Columns[Token_Match_Result] + Column_Number;
                     else
                     {
@@ -4352,7 +4371,7 @@ namespace LANNOVIA
                 Temp = InputData.Name.Split(Sep);
                 Column_Number = "6";
                 for (int i = 0; i < Temp.Length; i++)
-                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i])) >= 0)
+                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i].Trim())) >= 0)
                         Columns[Token_Match_Result] = (string)Columns[Token_Match_Result] + Column_Number;
                     else
                     {
@@ -4366,7 +4385,7 @@ namespace LANNOVIA
                 Temp = InputData.Mawaally.Split(Sep);
                 Column_Number = "7";
                 for (int i = 0; i < Temp.Length; i++)
-                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i])) >= 0)
+                    if ((Token_Match_Result = Tokens.IndexOf(Temp[i].Trim())) >= 0)
                         Columns[Token_Match_Result] = (string)Columns[Token_Match_Result] + Column_Number;
                     else
                     {
@@ -4533,7 +4552,7 @@ namespace LANNOVIA
 
         /// <summary>
         /// Writes each line encrypted and records "id&lt;TAB&gt;byte offset" for it. The offset
-        /// grows by the Base64 length plus 2 for the CRLF that WriteLine adds. Base64 is ASCII, so
+        /// grows by the Base64 length plus the newline that WriteLine adds. Base64 is ASCII, so
         /// characters equal bytes.
         /// </summary>
         public static string read_file_line_by_line_then_encrypt(
@@ -4561,7 +4580,7 @@ namespace LANNOVIA
                     writer.WriteLine(data_enc);
                     writer_p.WriteLine(New_ID + '\t' + Its_position);
 
-                    Its_position = Its_position + data_enc.Length+2;
+                    Its_position = Its_position + data_enc.Length + Environment.NewLine.Length;
                     
                 }
                 reader.Close();
