@@ -952,6 +952,7 @@ namespace LANNOVIA
                 // int.Parse can overflow on a long digit string; the catch then returns the empty
                 // object created above.
                 int di = int.Parse(id);
+                id = di.ToString();
 
                 if ((di > 0) && di <= MaxRawyID)
                 {                   
@@ -1025,10 +1026,10 @@ namespace LANNOVIA
 
             int pos = 0;
             string ret = "";
-            // GetPosition gives the byte offset of this narrator's encrypted line in F105.enc, or
+            // GetPosition gives the byte offset of this narrator's encrypted line in F108.ENC, or
             // -1 when the id is not indexed.
             pos = GetPosition(id, 1);
-            fileName = "F105.enc";
+            fileName = "F108.ENC";
 
             if (pos >= 0)
             {
@@ -1155,7 +1156,7 @@ namespace LANNOVIA
         }//RetrieveRawy
 
         /// <summary>
-        /// Loads a narrator from the encrypted F105.enc line found through F108.POS. Columns 0 to
+        /// Loads a narrator from the encrypted F108.ENC line found through F108.POS. Columns 0 to
         /// 11 must exist, or the IndexOutOfRange exception is caught and the object keeps only the
         /// fields set before it. Columns from 12 on are optional and are read only when present.
         /// </summary>
@@ -1175,7 +1176,7 @@ namespace LANNOVIA
                 return null;
 
             pos = GetPosition(id, 1);
-            fileName = "F105.enc";
+            fileName = "F108.ENC";
 
             if (pos >= 0)
             {
@@ -2187,7 +2188,8 @@ namespace LANNOVIA
                     x = arCulture.CompareInfo.IndexOf(str1, str, System.Globalization.CompareOptions.Ordinal);
                     while (x == 0)
                     {
-                        Index.Add(int.Parse(data[1]));
+                        if (!Index.Contains(int.Parse(data[1])))
+                            Index.Add(int.Parse(data[1]));
                         if (reader.Peek() != -1)
                         {
                             data = reader.ReadLine().Trim().Split('\t');
@@ -2441,7 +2443,7 @@ namespace LANNOVIA
         }//Search
         /// <summary>
         /// Returns ids, not narrator objects. Ordinary search runs first; the repeated-token search
-        /// runs only when there are no repeated tokens and nothing was found, then the name-only
+        /// runs when there are repeated tokens and nothing was found, then the name-only
         /// fallback is tried.
         /// </summary>
         public static ArrayList Search_New(Scientest InputData)
@@ -2450,9 +2452,7 @@ namespace LANNOVIA
             Scientest ModifiedData = Get_Repeated_Tokens(InputData);
             ArrayList Rawys = Ordinary_Search_New(InputData);
 
-            // The path is taken only when Repeated_Tokens is empty, so Advanced_Search_New loops
-            // over nothing and only the closing SearchV2 runs.
-            if (Repeated_Tokens.Count == 0 && Rawys.Count == 0)
+            if (Repeated_Tokens.Count > 0 && Rawys.Count == 0)
                 Rawys = Advanced_Search_New(ModifiedData);
             if (Rawys.Count == 0)
                 if (InputData.Name != null && InputData.Name.Trim().Length > 0)
@@ -2475,7 +2475,7 @@ namespace LANNOVIA
             Scientest ModifiedData = Get_Repeated_Tokens(InputData);
             ArrayList Rawys = Ordinary_Search_New(InputData);
 
-            if (Repeated_Tokens.Count == 0 && Rawys.Count == 0)
+            if (Repeated_Tokens.Count > 0 && Rawys.Count == 0)
                 Rawys = Advanced_Search_New(ModifiedData);
             if (Rawys.Count == 0)
                 if (InputData.Name != null && InputData.Name.Trim().Length > 0)
@@ -3459,21 +3459,21 @@ namespace LANNOVIA
                     Rawys1 = Anding2Arrays(Rawys1, temp);
             }//for searching for all groups containing the replaced tokens
 
-            SearchV2(ModifiedData);
+            if (SearchV2(ModifiedData))
+            {
+                Rawys1 = Anding2Arrays(Rawys1, TempID);
+                //Follow the same structure in Search
 
-            Rawys1 = Anding2Arrays(Rawys1, TempID);
-            //Follow the same structure in Search
-
-            if (Index.Count == 0 || !bAnding)
-                Rawys1.Clear();
-            else
-                for (int i = 0; i < Rawys1.Count; i++)
-                {
-                    scientest = new Scientest();
-                    Qpos = (int)Rawys1[i];
-                    scientest = RetrieveRawy(Qpos.ToString());
-                    ReturnedRawy.Add(scientest);
-                }
+                if (Index.Count == 0 || !bAnding)
+                    Rawys1.Clear();
+            }
+            for (int i = 0; i < Rawys1.Count; i++)
+            {
+                scientest = new Scientest();
+                Qpos = (int)Rawys1[i];
+                scientest = RetrieveRawy(Qpos.ToString());
+                ReturnedRawy.Add(scientest);
+            }
             return ReturnedRawy;
         }//Advanced_Search
         /// <summary>
@@ -3673,7 +3673,7 @@ namespace LANNOVIA
                 return "اسم مبهم";
 
             pos = GetPosition(id, 1);
-            fileName = "F105.ENC";
+            fileName = "F108.ENC";
 
             if (pos >= 0)
             {
@@ -3704,9 +3704,10 @@ namespace LANNOVIA
             string ret = "";
             pos = GetPosition(id, 1);
 
-            // The retry calls GetPosition with the same arguments and so gives the same result.
+            // The retry follows a replaced id to the one that took its place.
             if (pos < 0)
             {
+                id = GetNumberInReplacedIDs(id);
                 if (id == "")
                     return "";
                 pos = GetPosition(id, 1);
@@ -3750,9 +3751,9 @@ namespace LANNOVIA
                     binWriter.WriteLine(strEncrypted);
                     PHbinWriter.WriteLine(strArr[0] + '\t' + counter);
 
-                    // The offset moves by line length plus 2 for the CRLF WriteLine adds; base64
+                    // The offset moves by line length plus the newline WriteLine adds; base64
                     // is ASCII, so chars equal bytes under Encoding.Default.
-                    counter = counter + strEncrypted.Length + 2;
+                    counter = counter + strEncrypted.Length + Environment.NewLine.Length;
 
                 }
                 reader.Close();
@@ -4028,7 +4029,7 @@ namespace LANNOVIA
         private static void Temp()
         {
             CryptoManager Man = new CryptoManager();
-            Man.getKeysFromPassword("PLACEHOLDER_PASSWORD");
+            Man.getKeysFromPassword("PASSWORD_PLACEHOLDER");
             // Fills the shared static reader; it is left open after loading.
             Man.DecryptData_to_TEXT(Current_Directory + "\\ProjectFiles\\Files\\Dic4.enc", ref reader);
             table = new Hashtable();
