@@ -48,6 +48,11 @@ namespace LANNOVIA {
         private static Hashtable table2 = null;
         private static StreamReader Readerencr = null;
         public static string DataBasePath = @"F:\WorkingFolder(SearchEngine)\";
+        /// <summary>
+        /// Folders of the hadith texts and of their position indexes that Get_HadithText reads.
+        /// </summary>
+        public static string HadithTextsPath = "F:\\Working Folder\\to be syncronized";
+        public static string HadithIndexPath = @"F:\Working Folder\Syncronized Folder";
 		public static string DBPath = "";
 		public static string BookNo = "";
         public static bool bDBMode = false;
@@ -269,7 +274,7 @@ namespace LANNOVIA {
             int p = result.IndexOf("  ");
             while (p > -1) {
                 result = result.Replace("  ", " ");
-                p = result.IndexOf("  ", p + 1);
+                p = result.IndexOf("  ", p);
             }
             result = result.Replace("، ،", "،");
             result = result.Trim(new char[] { '،', ' ' });
@@ -298,6 +303,7 @@ namespace LANNOVIA {
             UnkownRawyCmt = "";
             bUnknown = false;
             TadleeseCmt = "";
+            SanadRotba = -1;
             if (Sanad.IndexOf(",30000,") >= 0 || Sanad.IndexOf(",30001,") >= 0 || Sanad.IndexOf(",30002,") >= 0) {
                 result = EsnaadMonkate3_Bokhary_Moslem(Sanad);
                 SanadDegree = SanadRotba;
@@ -477,7 +483,7 @@ namespace LANNOVIA {
             int p = result.IndexOf("  ");
             while (p > -1) {
                 result = result.Replace("  ", " ");
-                p = result.IndexOf("  ", p + 1);
+                p = result.IndexOf("  ", p);
             }
             result = result.Trim(new char[] { '،', ' ' });
             SanadDegree = SanadRotba;
@@ -519,6 +525,7 @@ namespace LANNOVIA {
                 }
                 if (UnkownRawyCmt != "") comment = comment + "17,";
                 if (TadleeseCmt.Trim().Length > 0) comment = comment + "19,"; // وفي الإسناد تدليس
+                string CommentBeforeNames = comment;
                 if (min > 0 && min <= 3) {
                     comment = comment + "24" + ','; // وباقي رجاله ثقات
                 } else if (min > 3 && min <= 5) {
@@ -566,12 +573,12 @@ namespace LANNOVIA {
                     comment = comment + "22" + ',';
                 }
                 // When the only concealer is also the only narrator at the worst rank, the "except
-                // X"/"in it X" code just added is removed. The concealment note already names that
-                // narrator, so the rest is re-described from the next worse rank present: below 4
-                // gives "24", and 4 gives "27".
+                // X"/"in it X" code just added, if any, is removed. The concealment note already
+                // names that narrator, so the rest is re-described from the next worse rank
+                // present: below 4 gives "24", and 4 gives "27".
                 if (TadleeseArray.Count == 1) {
                     int j = (int)TadleeseRotba[0];
-                    if (j == min && ArrayNoOfRowahInRotba[min] == 1) {
+                    if (j == min && ArrayNoOfRowahInRotba[min] == 1 && comment != CommentBeforeNames) {
                         comment = comment.Trim(',');
                         // The trailing comma is trimmed first, so LastIndexOf finds the comma
                         // before the last code. Keeping everything up to and including it drops
@@ -671,14 +678,15 @@ namespace LANNOVIA {
         }
 
         /// <summary>
-        /// Same code mapping as RegalohThekaat_TEMP, without the concealment step. An
-        /// unknown-narrator chain here splits only at min 6: up to 6 gives 8B, anything weaker
-        /// gives 18.
+        /// Same code mapping as RegalohThekaat_TEMP, with Check_Tadleese_Bokhary as the
+        /// concealment step. An unknown-narrator chain here splits only at min 6: up to 6 gives
+        /// 8B, anything weaker gives 18.
         /// </summary>
         private static void RegalohThekaat_Bokhary_Moslem(string[] RowahIDs) {
             RotbaArray = new string[13];
             ArrayNoOfRowahInRotba = new int[13];
             min = MinRotbaInSanad_Bokhary_Moslem(RowahIDs, ref RotbaArray, ref ArrayNoOfRowahInRotba);
+            if (TadleeseArray.Count > 0) Check_Tadleese_Bokhary();
             if ((UnknownCount > 1) || (UnknownCount == 1 && !bUnkownSahaby) || bUnknown) {
                 if ((UnknownCount > 1) || (UnknownCount == 1 && !bUnkownSahaby)) {
                     comment = comment + "18" + ',';
@@ -689,6 +697,7 @@ namespace LANNOVIA {
                         comment = comment + "18" + ',';
                 }
                 if (UnkownRawyCmt != "") comment = comment + "17,";
+                if (TadleeseCmt.Trim().Length > 0) comment = comment + "19,";
                 if (min > 0 && min <= 3) {
                     comment = comment + "24" + ',';
                 } else if (min > 3 && min <= 5) {
@@ -780,6 +789,7 @@ namespace LANNOVIA {
                 } else if (min >= 12) {
                     comment = comment + "11" + ',';
                 }
+                if (TadleeseCmt.Trim().Length > 0) comment = comment + "20,";
                 if (UnknownCount > 0) {
                     if (min <= 7 && bUnkownSahaby) UnkownRawyCmt = " جهالة الصحابي لاتضر ";
                     if (UnkownRawyCmt.Length > 0) comment = comment + "23,";
@@ -1066,10 +1076,9 @@ namespace LANNOVIA {
             if (ht["30000"].ToString() != "") putQtyinFirstRow = ht["30000"].ToString().Split(',').Length;
             if (ht["30001"].ToString() != "") putQtyinSecondRow = ht["30001"].ToString().Split(',').Length;
             if (ht["30002"].ToString() != "") putQtyinThirdRow = ht["30002"].ToString().Split(',').Length;
-            // 1131 is counted as a mursal link. When both 1131 and 30002 occur, the count from
-            // 1131 replaces the count from 30002.
-            if (ht["1131"].ToString() != "") putQtyinThirdRow = ht["1131"].ToString().Split(',').Length;
-            // UnkownRawyCmt was cleared above, so in practice this prefix is "لأن به ".
+            // 1131 is counted as a mursal link, together with the 30002 ones.
+            if (ht["1131"].ToString() != "") putQtyinThirdRow += ht["1131"].ToString().Split(',').Length;
+            // UnkownRawyCmt now holds MinRotbaInSanad's note on the unknown narrators, if any.
             if (UnkownRawyCmt.Length > 0)
                 UnkownRawyCmt = UnkownRawyCmt + " ولأن به ";
             else
@@ -1279,7 +1288,7 @@ namespace LANNOVIA {
                 } else if (RotbaArray[9] != null && RotbaArray[9].Length > 0)
                     RawyName = RotbaArray[9];
                 comment = comment + " ، وفيه " + RawyName + " ، ";
-            } else if (min <= 11) {
+            } else if (min >= 10 && min <= 11) {
                 if (RotbaArray[10] != null && RotbaArray[10].Length > 0) {
                     RawyName = RotbaArray[10];
                     if (RotbaArray[11] != null && RotbaArray[11].Length > 0)
@@ -1298,7 +1307,7 @@ namespace LANNOVIA {
                 // Code 11 names the narrators at rank 12 and above. MinRotbaInSanad appears to
                 // collect them in RotbaArray[12], the last slot.
                 comment = comment.Replace("  ", " ");
-                p = comment.IndexOf("  ", p + 1);
+                p = comment.IndexOf("  ", p);
             }
             comment = comment.Replace("، ،", "،");
             comment = comment.Trim(new char[] { '،', ' ' });
@@ -1438,7 +1447,7 @@ namespace LANNOVIA {
                 } else if (RotbaArray[9] != null && RotbaArray[9].Length > 0)
                     RawyName = RotbaArray[9];
                 comment = comment + " ، وفيه " + RawyName + " ، ";
-            } else if (min <= 11) {
+            } else if (min >= 10 && min <= 11) {
                 if (RotbaArray[10] != null && RotbaArray[10].Length > 0) {
                     RawyName = RotbaArray[10];
                     if (RotbaArray[11] != null && RotbaArray[11].Length > 0)
@@ -1455,7 +1464,7 @@ namespace LANNOVIA {
             int p = comment.IndexOf("  ");
             while (p > -1) {
                 comment = comment.Replace("  ", " ");
-                p = comment.IndexOf("  ", p + 1);
+                p = comment.IndexOf("  ", p);
             }
             comment = comment.Replace("، ،", "،");
             comment = comment.Trim(new char[] { '،', ' ' });
@@ -1535,8 +1544,7 @@ namespace LANNOVIA {
         }
 
         /// <summary>
-        /// Same as IsBokhary, using field 24 for Muslim. The suspended clause is appended to the
-        /// joint clause without a joining "و".
+        /// Same as IsBokhary, using field 24 for Muslim.
         /// </summary>
         public static bool IsMoslem(string[] RowahIDs) {
             string[] SanadWords = new string[2];
@@ -1577,6 +1585,7 @@ namespace LANNOVIA {
             TrimmedValue = SanadWords[1].Trim(new char[] { ',', ' ' });
             if (TrimmedValue.Length > 0) {
                 TrimWords = TrimmedValue.Split(',');
+                if (Moslem_CMT.Length > 0) Moslem_CMT = Moslem_CMT + " و";
                 if (TrimWords.Length == 1)
                     Moslem_CMT = Moslem_CMT + TrimWords[0] + " روى له مسلم تعليقًا";
                 else if (TrimWords.Length == 2)
@@ -1672,7 +1681,7 @@ namespace LANNOVIA {
                 }
             }
             if (NoTadlees.Count > 0) {
-                if (TadleeseCmt.Trim().Length > 0 && HasTadlees.Count > 0)
+                if (TadleeseCmt.Trim().Length > 0)
                     TadleeseCmt += " ، و";
                 // The names are collected with Arabic commas and then joined with " و". For
                 // example, "أ،ب،" becomes "أ وب".
@@ -1777,7 +1786,7 @@ namespace LANNOVIA {
                 }
             }
             if (NoTadlees.Count > 0) {
-                if (TadleeseCmt.Trim().Length > 0 && HasTadlees.Count > 0)
+                if (TadleeseCmt.Trim().Length > 0)
                     TadleeseCmt += " ، و";
                 NoTadl = NoTadl.Trim(new char[] { '،' });
                 NoTadl = NoTadl.Replace("،", " و");
@@ -2651,8 +2660,8 @@ namespace LANNOVIA {
         }
 
         public static string Get_HadithText(string CurHadithIDForFile) {
-            string path = "F:\\Working Folder\\to be syncronized";
-            string path2 = @"F:\Working Folder\Syncronized Folder";
+            string path = HadithTextsPath;
+            string path2 = HadithIndexPath;
             string path3 = "";
             string File2 = CurHadithIDForFile.Split('_')[0];
             File2 = File2.PadLeft(4, '0');
@@ -2758,7 +2767,7 @@ namespace LANNOVIA {
                 }
                 string[] Kanaz = RawyRecord.Split('\t');
                 int RawyRotba = Math.Min(GetRawyRotba(Kanaz), 12);
-                string ShortName = Rawy.Extract_SubPart_From_Rawy_Name(Kanaz[3]);
+                string ShortName = Extract_SubPart_From_Rawy_Name(Kanaz[3]);
                 string Name = (Kanaz[12].Trim() != "") ? ShortName + " وهو " + Kanaz[12].Trim() : ShortName;
                 RotbaArray[RawyRotba] = (RotbaArray[RawyRotba] == null) ? Name : RotbaArray[RawyRotba] + " ، و" + Name;
                 ArrayNoOfRowahInRotba[RawyRotba]++;
