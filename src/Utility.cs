@@ -28,7 +28,7 @@ namespace LANNOVIA
 		public static string GetingDirectory(string FolderName)
 		{
 			Dir = Application.ExecutablePath;
-			int ind = Dir.LastIndexOf("\\");
+			int ind = Dir.LastIndexOf(Path.DirectorySeparatorChar);
 			// The returned path always ends with a backslash, so file names are appended directly.
 			Dir = Dir.Substring(0,ind) + "\\" + FolderName + "\\";
 			return Dir;
