@@ -2787,6 +2787,9 @@ namespace LANNOVIA {
             return max;
         }
 
+        /// <summary>
+        /// The same collection for the chains of the two collections.
+        /// </summary>
         private static int MinRotbaInSanad_Bokhary_Moslem(string[] RowahIDs, ref string[] RotbaArray, ref int[] ArrayNoOfRowahInRotba) {
             return MinRotbaInSanad(RowahIDs, ref RotbaArray, ref ArrayNoOfRowahInRotba);
         }
