@@ -2488,7 +2488,8 @@ namespace LANNOVIA
             Rawy ModifiedData = Get_Repeated_Tokens(InputData);
 
             ArrayList Match_Results;
-            Match_Results = Ordinary_Search_New(InputData);
+            // A copy: the name-only fallback refills TempID, which Ordinary_Search_New returns.
+            Match_Results = new ArrayList(Ordinary_Search_New(InputData));
             if (Repeated_Tokens.Count > 0 && Match_Results.Count == 0)
                 Match_Results = Advanced_Search_New(ModifiedData);
 

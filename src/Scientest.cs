@@ -2107,7 +2107,7 @@ namespace LANNOVIA
                     string[] Data = Tempreader.ReadLine().Split('\t');
                     // A plain substring test, so "علي" also matches keys that contain "علي" inside
                     // a longer word.
-                    if (Data[0].IndexOf(str) != -1)
+                    if (Data[0].IndexOf(str) != -1 && !Index.Contains(int.Parse(Data[1])))
                         Index.Add(int.Parse(Data[1]));
                 }
                 Tempreader.Close();
@@ -2450,7 +2450,8 @@ namespace LANNOVIA
         {
             Repeated_Tokens.Clear();
             Scientest ModifiedData = Get_Repeated_Tokens(InputData);
-            ArrayList Rawys = Ordinary_Search_New(InputData);
+            // A copy: the name-only fallback refills TempID, which Ordinary_Search_New returns.
+            ArrayList Rawys = new ArrayList(Ordinary_Search_New(InputData));
 
             if (Repeated_Tokens.Count > 0 && Rawys.Count == 0)
                 Rawys = Advanced_Search_New(ModifiedData);

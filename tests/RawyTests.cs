@@ -93,15 +93,16 @@ public class RawyTests
         Rawy r = Rawy.Analyzing("اسمه عمر، كنيته ابو حفص");
         Assert.Equal("عمر", r.Name);
         Assert.Equal("ابو حفص", r.Konia);
-        r = Rawy.Analyzing("مالك بن أنس الأصبحي");
+        r = Rawy.Analyzing("مالك بن أنس الأصبحي، وصفه فقيه");
         Assert.Equal("مالك بن أنس", r.Name);
         Assert.Equal("الأصبحي", r.Nasab);
+        Assert.Equal("فقيه", r.Wasf);
     }
 
     [Fact]
     public void AnalyzerSearchesADescription()
     {
-        Assert.Equal("1", Ids(Rawy.Analyzer("عمر بن الخطاب وكنيته أبو حفص")));
+        Assert.Equal("17", Ids(Rawy.Analyzer("قتادة بن دعامة السدوسي")));
     }
 
     [Fact]
@@ -157,6 +158,19 @@ public class RawyTests
         Assert.Equal("4", Ids(Rawy.Search(q)));
         q.Name = "محمد";
         Assert.Empty(Rawy.Search(q));
+    }
+
+    [Fact]
+    public void SearchNewRejectsANameOnlyFallbackWithSeveralHits()
+    {
+        Rawy q = new Rawy();
+        q.Name = "محمد";
+        q.YearOfDeath = "179";
+        Assert.Empty(Rawy.Search_New(q));
+        Scientest s = new Scientest();
+        s.Name = "محمد بن أحمد";
+        s.RotbaNo = 3;
+        Assert.Empty(Scientest.Search_New(s));
     }
 
     [Fact]

@@ -91,6 +91,14 @@ public class ScientestTests
     }
 
     [Fact]
+    public void Search2008GivesAScholarWithTwoMatchingKeysOnce()
+    {
+        Scientest q = new Scientest();
+        q.Name = "عثمان";
+        Assert.Equal("9002", Ids(Scientest.Search_New_4_2008(q)));
+    }
+
+    [Fact]
     public void ARepeatedNameTakesTheAdvancedPathInBothSearches()
     {
         Scientest q = new Scientest();
