@@ -126,7 +126,7 @@ namespace LANNOVIA {
             TadleeseCmt = "";
             SanadRotba = -1;
             min = -1;
-            if (Sanad.IndexOf(",30000,") >= 0 || Sanad.IndexOf(",30001,") >= 0 || Sanad.IndexOf(",30002,") >= 0) {
+            if (Sanad.IndexOf(",30000,") >= 0 || Sanad.IndexOf(",30001,") >= 0 || Sanad.IndexOf(",30002,") >= 0 || Sanad.IndexOf(",1131,") >= 0) {
                 result = EsnaadMonkate3(Sanad);
                 SanadDegree = SanadRotba;
                 return result;
@@ -1790,12 +1790,13 @@ namespace LANNOVIA {
                     TadleeseCmt += " ، و";
                 NoTadl = NoTadl.Trim(new char[] { '،' });
                 NoTadl = NoTadl.Replace("،", " و");
+                string Mosanef = CurrentBNo == "158" ? "مسلم" : "البخاري";
                 if (NoTadlees.Count == 1)
-                    TadleeseCmt = TadleeseCmt + NoTadl + " مدلس ولم يصرح بالسماع من شيخه ولكن البخاري انتقى من حديثه ما صح عنه سماعه من شيخه";
+                    TadleeseCmt = TadleeseCmt + NoTadl + " مدلس ولم يصرح بالسماع من شيخه ولكن " + Mosanef + " انتقى من حديثه ما صح عنه سماعه من شيخه";
                 else if (NoTadlees.Count == 2)
-                    TadleeseCmt = TadleeseCmt + NoTadl + " مدلسان ولم يصرحا بالسماع من شيخيهما ولكن البخاري انتقى من حديثهما ما صح عنهما سماعه من شيخيهما";
+                    TadleeseCmt = TadleeseCmt + NoTadl + " مدلسان ولم يصرحا بالسماع من شيخيهما ولكن " + Mosanef + " انتقى من حديثهما ما صح عنهما سماعه من شيخيهما";
                 else if (NoTadlees.Count > 2)
-                    TadleeseCmt = TadleeseCmt + NoTadl + " مدلسون ولم يصرحوا بالسماع من شيوخهم ولكن البخاري انتقى من حديثهم ما صح عنهم سماعه من شيوخهم";
+                    TadleeseCmt = TadleeseCmt + NoTadl + " مدلسون ولم يصرحوا بالسماع من شيوخهم ولكن " + Mosanef + " انتقى من حديثهم ما صح عنهم سماعه من شيوخهم";
             }
             if (HasTadlees.Count > 0) {
                 if (TadleeseCmt.Trim().Length > 0 && HasTadlees.Count > 0)

@@ -144,6 +144,16 @@ namespace System.Data.OleDb
 			get { return reader.IsClosed; }
 		}
 
+		public object this[int i]
+		{
+			get { return reader[i]; }
+		}
+
+		public object this[string name]
+		{
+			get { return reader[name]; }
+		}
+
 		public bool Read()
 		{
 			return reader.Read();

@@ -94,6 +94,12 @@ public class SanadTests
     }
 
     [Fact]
+    public void AnUnnamedNarratorAloneIsAMursalLink()
+    {
+        Assert.Equal("إسناد ضعيف لأن به موضع إرسال ، وباقي رجاله ثقات | 2", Grade("146_9", ",4,1131,1,"));
+    }
+
+    [Fact]
     public void TwoGapsTogetherMakeTheChainVeryWeak()
     {
         Assert.Equal("إسناد معضل لأن به موضع انقطاع وموضع تعليق ، وباقي رجاله ثقات | 3", Grade("146_9", ",4,30000,30001,1,"));
@@ -123,6 +129,12 @@ public class SanadTests
     public void ConcealmentInsideTheTwoBooks()
     {
         Assert.Equal("إسناده متصل ، رجاله ثقات ، وفي الإسناد قتادة بن دعامة مدلس ولم يصرح بالسماع من شيخه ولكن البخاري انتقى من حديثه ما صح عنه سماعه من شيخه ، وسفيان بن عيينة مدلس وصرح بالسماع عن شيخه فانتفت شبهة تدليسه في هذا الإسناد ، على شرط الشيخين | 0", GradeInBook("146", ",6817,5,17,2,"));
+    }
+
+    [Fact]
+    public void ConcealmentInMuslimsBookNamesMuslim()
+    {
+        Assert.Contains("عاصم بن أبي النجود مدلس ولم يصرح بالسماع من شيخه ولكن مسلم انتقى من حديثه", GradeInBook("158", ",7457,8,10,2,"));
     }
 
     [Fact]

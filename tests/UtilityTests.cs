@@ -66,6 +66,17 @@ public class UtilityTests
     }
 
     [Fact]
+    public void ASelectsValuesAreReadByOrdinalAndByName()
+    {
+        Utility.OpenCon();
+        var reader = Utility.Execute("SELECT CA, CD FROM CCC_Bokhary_Moslem_Only WHERE CA = '158_1'");
+        Assert.True(reader.Read());
+        Assert.Equal("158_1", reader[0]);
+        Assert.Equal(",7457,8,10,2,", reader["CD"]);
+        Utility.ReleaseResources();
+    }
+
+    [Fact]
     public void CreateTableRunsASelectAsAReader()
     {
         Utility.CreateTable("Chains146", "CREATE TABLE Chains146 AS SELECT CD FROM CCC_Bokhary_Moslem_Only WHERE CA LIKE '146_%'");
