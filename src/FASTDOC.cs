@@ -174,7 +174,8 @@ namespace LANNOVIA
 
             S.Init(Directory.GetCurrentDirectory() + @"\Files\Helper Files\Cluster_Ahadith.txt");
             string BlockData = S.Get_Data(ClusterID);
-            // A cluster ID without a record makes BlockData null, and Split then throws.
+            if (BlockData == null)
+                return null;
             string[] Data = BlockData.Split('\t');
             string TempMokarrarat = Data[1];
             string[] Mokarrarat = TempMokarrarat.Split(',');
@@ -193,8 +194,11 @@ namespace LANNOVIA
 
             // Take Hadith Cluster
             string HadithCluster = GetHadithCluster(HadithID);
-            // Get all Hadiths in that Cluster.
-            string[] Ahadith = GetClusterAhadith(HadithCluster);
+            // Get all Hadiths in that Cluster. A hadith with no cluster, or whose cluster has no
+            // record, stands alone.
+            string[] Ahadith = HadithCluster == null ? null : GetClusterAhadith(HadithCluster);
+            if (Ahadith == null)
+                Ahadith = new string[] { HadithID };
 
             // OnlyBook keeps only the hadiths of the cluster whose book prefix (the part before
             // "_") matches the given hadith's book.
@@ -819,6 +823,8 @@ namespace LANNOVIA
 
             S.Init(Directory.GetCurrentDirectory() + @"\Files\Helper Files\Cluster_Ahadith.txt");
             string BlockData = S.Get_Data(ClusterID);
+            if (BlockData == null)
+                return null;
             string[] Data = BlockData.Split('\t');
             string StringAhadith = Data[1];
             string[] Ahadith = StringAhadith.Split(',');
@@ -1433,7 +1439,7 @@ namespace LANNOVIA
                 if (Image != null)
                     pevent.Graphics.DrawImage(Image, ClientRectangle);
                 else
-                    pevent.Graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Black), ClientRectangle);
+                    pevent.Graphics.DrawRectangle(System.Drawing.Pens.Black, ClientRectangle);
             }
 
         }

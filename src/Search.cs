@@ -79,8 +79,8 @@ namespace LANNOVIA
 		/// </summary>
 		public bool Init(string Original_File_Path){
 			// Builds the index file beside the source first; this returns early when an index file
-			// already exists.
-			Generate_Cross_Reference_File(Original_File_Path);
+			// already exists, and gives "" when the build fails.
+			CROSS_REFERENCE_FILE_PATH = Generate_Cross_Reference_File(Original_File_Path);
 			if(CROSS_REFERENCE_FILE_PATH == "" || this.Original_File_Path == "")
 			{
 				Flag = false;
@@ -106,8 +106,9 @@ namespace LANNOVIA
 			else
 				Start = 1;
 			End = Number_of_Lines;
-			Flag = true;
-			return true;
+			// Line_Width stays 0 when the index file cannot be read.
+			Flag = Line_Width > 0;
+			return Flag;
 		}
 
 		/// <summary>
@@ -127,8 +128,7 @@ namespace LANNOVIA
 					Physical_Position = "";
 					Get_Position(Position_of_CF, ref Physical_Position);
 					StreamReader srO = new StreamReader(Original_File_Path, System.Text.Encoding.Default);
-					// The index stores a character offset from the start of the text, and it is
-					// used here as a byte position in the stream.
+					// The index stores the byte offset of the line in the file.
 					srO.BaseStream.Position = int.Parse(Physical_Position.Trim());
 					string Retrunable_Line = srO.ReadLine().Trim();
 					srO.Close();
@@ -136,7 +136,7 @@ namespace LANNOVIA
 					// the first tab-separated field must equal the token exactly.
 					if(!Hadeath_Search && !Tahzeeb){
 						string Temp_Storage_String = Retrunable_Line.Split('\t')[0];
-						if(Temp_Storage_String != Searched_Token)return null;
+						if(Temp_Storage_String != Searched_Token.Trim())return null;
 					}
 					return Retrunable_Line;
 				}
@@ -163,7 +163,7 @@ namespace LANNOVIA
 					string Retrunable_Line = Rawy.Decrypt_At_Postion(Original_File_Path, int.Parse(Physical_Position));
 					if(!Hadeath_Search){
 						string Temp_Storage_String = Retrunable_Line.Split('\t')[0];
-						if(Temp_Storage_String != Searched_Token)return null;
+						if(Temp_Storage_String != Searched_Token.Trim())return null;
 					}
 					return Retrunable_Line;
 				}
@@ -205,19 +205,18 @@ namespace LANNOVIA
 						int old_index_of = 0, index_of = 0;
 						string[] Line_at_Index;
 				
-						// old_index_of is the offset of the current line, so each key is taken at
-						// the start of its own line.
-						for(int Index = 0; Index  <  Lines.Length; old_index_of += Lines[Index].Length + 1, Index++)
+						// old_index_of is the byte offset of the current line, so each key is taken
+						// at the start of its own line.
+						for(int Index = 0; Index  <  Lines.Length; old_index_of += Encoding.Default.GetByteCount(Lines[Index]) + 1, Index++)
 						{
 							Line_at_Index = Lines[Index].Split('\t');
 							if(Line_at_Index[0] == "")
 								continue;
 							index_of = old_index_of;
 							CF_Linker = new CF_Object();
-							// Keys are stored only as string.GetHashCode values, so the index is
-							// valid only while the hash gives the values it gave when the file was
-							// written.
-							CF_Linker.ID = Line_at_Index[0].GetHashCode();
+							// Keys are stored only as Stable_Hash values, which do not change from
+							// run to run.
+							CF_Linker.ID = Stable_Hash(Line_at_Index[0]);
 							CF_Linker.TEXT = index_of.ToString();
 							Unsrted_Cf.Add(CF_Linker);
 						}
@@ -241,18 +240,20 @@ namespace LANNOVIA
 							try{
 								Number = int.Parse(Line_at_Index.Substring(First_Line+1,Last_Bracket-First_Line-1).Trim());
 								Counter++;
-								if(Index == 0)
+								if(Counter == 1)
 									First_Hadeath_Number = Number;
 							}catch{
 								// Any number that does not parse abandons the whole build, and no
 								// index file is written.
+								Reader.Close();
+								Writer.Close();
 								return "";
 							}
 							// The stored offset is that of the first "@[n]" in the whole text.
 							int index_of = Full_String.IndexOf("@[" + Number.ToString() +"]");
 							CF_Linker = new CF_Object();
-							CF_Linker.ID = Number.ToString().GetHashCode();
-							CF_Linker.TEXT = index_of.ToString();
+							CF_Linker.ID = Stable_Hash(Number.ToString());
+							CF_Linker.TEXT = Byte_Offset(Full_String, index_of).ToString();
 							Unsrted_Cf.Add(CF_Linker);							
 						}
 						// This assumes numbering is consecutive from the first entry, e.g. first
@@ -274,15 +275,17 @@ namespace LANNOVIA
 							try{
 								Number = int.Parse(Line_at_Index.Substring(First_Line+1, Line_at_Index.IndexOf(" ", First_Line)-First_Line).Trim());
 								Counter++;
-								if(Index == 0)
+								if(Counter == 1)
 									First_Hadeath_Number = Number;
 							}catch{
+								Reader.Close();
+								Writer.Close();
 								return "";
 							}
 							First_Line = Full_String.IndexOf("$" + Number.ToString());
 							CF_Linker = new CF_Object();
-							CF_Linker.ID = Number.ToString().GetHashCode();
-							CF_Linker.TEXT = First_Line.ToString();
+							CF_Linker.ID = Stable_Hash(Number.ToString());
+							CF_Linker.TEXT = Byte_Offset(Full_String, First_Line).ToString();
 							Unsrted_Cf.Add(CF_Linker);							
 						}
 						Last_Hadeaht_Number = First_Hadeath_Number+Counter-1;
@@ -300,8 +303,8 @@ namespace LANNOVIA
 						index_of = Full_String.IndexOf(Line_at_Index, old_index_of);
 						old_index_of = index_of + 1;						
 						CF_Linker = new CF_Object();
-						CF_Linker.ID = Line_at_Index.Trim().GetHashCode();
-						CF_Linker.TEXT = index_of.ToString();
+						CF_Linker.ID = Stable_Hash(Line_at_Index.Trim());
+						CF_Linker.TEXT = Byte_Offset(Full_String, index_of).ToString();
 						Unsrted_Cf.Add(CF_Linker);							
 					}
 				}		
@@ -335,7 +338,8 @@ namespace LANNOVIA
 					Pre_Out_Path = Pre_Out_Path.Replace("_PRE_CF.enc", "") + "_CF.enc";
 				else
 					Pre_Out_Path = Pre_Out_Path.Replace("_PRE_CF.txt", "") + "_CF.txt";
-				Writer = new StreamWriter(Pre_Out_Path, false, Encoding.Default);
+				// The index holds only ASCII, written with no byte order mark ahead of record 0.
+				Writer = new StreamWriter(Pre_Out_Path, false, Encoding.ASCII);
 				while(Reader.Peek() != -1)
 					Writer.WriteLine(Reader.ReadLine().PadRight(Max_Line_Width));
 				Reader.Close();
@@ -356,7 +360,7 @@ namespace LANNOVIA
 		private int Ternary_Search(string Searched_String)
 		{
 			string dummy = "";
-			int Searched_HashCode = Searched_String.GetHashCode();
+			int Searched_HashCode = Stable_Hash(Searched_String);
 			int Gap = 0, Midpoint1 = 0, Midpoint2 = 0, Value = 0;
 			
 			// This narrows to the lowest record whose hash is at least the searched hash, cutting
@@ -403,14 +407,35 @@ namespace LANNOVIA
 				StreamReader srCr = new StreamReader(CROSS_REFERENCE_FILE_PATH, Encoding.Default);
 				srCr.BaseStream.Position = position * Line_Width;
 				string Line_at_pos_temp = srCr.ReadLine();
+				srCr.Close();
 				string[] Line_at_pos = Line_at_pos_temp.Split('\t');
 				OutPut = Line_at_pos[1];
-				srCr.Close();
 				return int.Parse(Line_at_pos[0]);
 			}catch{return -1;}
 		}
 
 	
+		/// <summary>
+		/// Hash of an index key that is the same in every run and on every runtime
+		/// </summary>
+		private static int Stable_Hash(string Key)
+		{
+			int Hash = 0;
+			foreach(char c in Key)
+				Hash = unchecked(Hash * 31 + c);
+			return Hash;
+		}
+
+		/// <summary>
+		/// Byte offset in the file of the character at Char_Offset of its text
+		/// </summary>
+		private static int Byte_Offset(string Text, int Char_Offset)
+		{
+			if(Encoding.Default.IsSingleByte || Char_Offset < 0)
+				return Char_Offset;
+			return Encoding.Default.GetByteCount(Text.Substring(0, Char_Offset));
+		}
+
 		/// <summary>
 		/// Get the width of the lines of Cross Reference File
 		/// </summary>

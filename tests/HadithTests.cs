@@ -60,6 +60,7 @@ public class HadithTests
         Assert.Null(Hadith.GetHadithCluster("146_9"));
         Assert.Equal(new[] { "146_1", "146_2", "158_1", "158_2" }, Hadith.GetClusterAhadith("1"));
         Assert.Equal(new[] { "146_3", "158_3" }, Hadith.GetMokarrarat("2"));
+        Assert.Null(Hadith.GetClusterAhadith("9"));
         Assert.Equal("الدين النصيحة", Hadith.Get_Hadith_Taraf("146_3"));
     }
 
@@ -94,6 +95,8 @@ public class HadithTests
         ArrayList sanads = Hadith.GetTakhreegOrShowahd("146_1", 0, false, books);
         Assert.Equal("(L6817,L4,L6,L1)(L6817,L5,L17,L2)(L6817,L16,L7,L1)(L7457,L8,L10,L2)(L7457,L4,L6,L1)", Chains(sanads));
         Assert.Equal(new object[] { "صحيح البخاري", "صحيح البخاري", "صحيح البخاري", "صحيح مسلم", "صحيح مسلم" }, books.ToArray());
+        Assert.Empty(Hadith.GetTakhreegOrShowahd("146_9", 0, false, books));
+        Assert.Equal(5, books.Count);
     }
 
     [Fact]
@@ -164,6 +167,7 @@ public class SearchTests
         foreach (string key in new[] { "10", "7", "21" })
             Assert.StartsWith(key + "\t", s.Get_Data(key));
         Assert.Null(s.Get_Data("3"));
+        Assert.False(new Search().Init(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "x.txt")));
     }
 
     [Fact]
@@ -171,9 +175,12 @@ public class SearchTests
     {
         Search h = Open("*$7 حدثنا مالك\n*$8 عن نافع\n", true, false, false);
         Assert.Equal("$8 عن نافع", h.Get_Data("8"));
+        Assert.Equal(7, h.First_Hadeath_Number);
+        Assert.Equal(8, h.Last_Hadeaht_Number);
         Search t = Open("@[3] مالك بن أنس\n@[4] نافع\n", false, true, false);
         Assert.Equal("@[4] نافع", t.Get_Data("4"));
         Assert.Null(t.Get_Data("5"));
+        Assert.Equal(3, t.First_Hadeath_Number);
         Search o = Open("مالك\nنافع\n", false, false, true);
         Assert.Equal("نافع", o.Get_Data("نافع"));
     }
