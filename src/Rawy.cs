@@ -126,7 +126,7 @@ namespace LANNOVIA
             Rawy r = new Rawy();
             r = Rawy.RetrieveByID(RawyID);
 
-            if (r.Tabaka == "1")
+            if (r != null && r.Tabaka == "1")
                 return true;
             else
                 return false;
@@ -1040,6 +1040,9 @@ namespace LANNOVIA
                 try
                 {
                     csvRow_Decrypted = Decrypt_At_Postion(Full_Path + File_Name, Line_Pos);
+                    // A failed decryption leaves the narrator without an ID, as one not found.
+                    if (csvRow_Decrypted.StartsWith("Error: "))
+                        return r;
                     csvRow_array = csvRow_Decrypted.Split(new char[] { '\t' });
 
                     int length = csvRow_array.Length;
@@ -2736,6 +2739,8 @@ namespace LANNOVIA
                 Pairs = check.Split(new char[] { '#' });
                 Token_Value = Pairs[0];
                 Column_Code = Pairs[1];
+                // Each token has its own union, which is then intersected with the others.
+                OredArray.Clear();
 
                 for (int j = 0; j < Column_Code.Length; j++)
                 {
@@ -3521,7 +3526,10 @@ namespace LANNOVIA
                         // "سيف الله المسلول" is taken whole, even though its last word would end
                         // the run.
                         if (extractedWords.StartsWith("سيف الله") && i + 1 < words.Length && words[i+1] == "المسلول")
+                        {
                             extractedWords = extractedWords + words[i+1] + ' ';
+                            k++;
+                        }
                         k++;
                     }
                     else
@@ -4017,6 +4025,8 @@ namespace LANNOVIA
                 Pairs = check.Split(new char[] { '#' });
                 Token_Value = Pairs[0];
                 Column_Code = Pairs[1];
+                // Each token has its own union, which is then intersected with the others.
+                ResultedIDs = new ArrayList();
 
                 for (int j = 0; j < Column_Code.Length; j++)
                 {
@@ -4611,9 +4621,9 @@ namespace LANNOVIA
                 reader.BaseStream.Position = Line_Poition;
 
                 string data = reader.ReadLine();
+                reader.Close();
                 string dataDecrypted = Decrypt(data, "PASSWORD_PLACEHOLDER");
 
-                reader.Close();
                 return dataDecrypted;
             }
             catch (Exception ex)

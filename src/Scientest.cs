@@ -199,11 +199,10 @@ namespace LANNOVIA
         {
             Scientest Rawy = new Scientest();
 
-            // RetrieveByID(string) can return null for an id with no digits, and Tabaka is then
-            // read from a null reference.
+            // RetrieveByID(string) returns null for an id with no digits.
             Rawy = RetrieveByID(RawyID);
             //if Tabaka == 1
-            if (Rawy.Tabaka == "1")
+            if (Rawy != null && Rawy.Tabaka == "1")
                 return true;
             else
                 return false;
@@ -1182,10 +1181,11 @@ namespace LANNOVIA
             {
                 try
                 {
-                    // A failed decryption returns an "Error: " string, not an exception; it then
-                    // splits into a single column and the index of strArray[1] throws into the
-                    // catch below.
+                    // A failed decryption returns an "Error: " string, not an exception; the scholar
+                    // is then left without an ID, as one not found.
                     ret = Decrypt_At_Postion(Dec_Path + fileName, pos);
+                    if (ret.StartsWith("Error: "))
+                        return scientest;
                     strArray = ret.Split('\t');// store the line in strArray T.A.B!
                     int len = strArray.Length;
 
@@ -2694,6 +2694,8 @@ namespace LANNOVIA
                 ReplacedStr = strArray[0];
                 Categories = strArray[1];
 
+                // Each token has its own union, which is then intersected with the others.
+                Rawys2.Clear();
                 int j = 0;
 
                 for (j = 0; j < Categories.Length; j++)
@@ -3415,6 +3417,8 @@ namespace LANNOVIA
                 ReplacedStr = strArray[0];
                 Categories = strArray[1];
 
+                // Each token has its own union, which is then intersected with the others.
+                temp = new ArrayList();
                 int j = 0;
 
                 for (j = 0; j < Categories.Length; j++)
@@ -3447,8 +3451,6 @@ namespace LANNOVIA
 
                     SearchV2(scientest);
 
-                    // temp carries over between tokens, so categories from earlier tokens stay in
-                    // the union.
                     temp = Oring2Arrays(TempID, temp);
                 }//for searching for repleaced tokens
                 if (bHead)
@@ -3584,9 +3586,8 @@ namespace LANNOVIA
                 Kategory = "6"; //بموجب نموذج التكشيف
                 for (int i = 0; i < Temp.Length; i++)
                 {
-                    // IndexOf looks for the untrimmed part but the list stores trimmed ones, so a
-                    // repeat with surrounding spaces is not seen as a repeat.
-                    if ((CountFalse = DataArray.IndexOf(Temp[i])) >= 0)
+                    // Parts are stored and looked up trimmed.
+                    if ((CountFalse = DataArray.IndexOf(Temp[i].Trim())) >= 0)
                         KategoryArray[CountFalse] += Kategory;
                     else
                     {
@@ -3784,9 +3785,9 @@ namespace LANNOVIA
 
 
                 string retStr = reader.ReadLine();
+                reader.Close();
 
                 string decryptedStr = Decrypt(retStr, "PLACEHOLDER_PASSWORD");
-                reader.Close();
                 return decryptedStr;
             }
             catch (System.Exception ex)

@@ -67,6 +67,7 @@ public class RawyTests
     {
         Assert.True(Rawy.IsSahaby("3"));
         Assert.False(Rawy.IsSahaby("4"));
+        Assert.False(Rawy.IsSahaby("abc"));
     }
 
     [Fact]
@@ -182,6 +183,12 @@ public class RawyTests
         q.Lakab = "الفاروق";
         Assert.Equal("1", Ids(Rawy.Search(q)));
         Assert.Equal("1", Ids(Rawy.Search_New(q)));
+        q = new Rawy();
+        q.Name = "أبو عبد الله ، الأصبحي";
+        q.Konia = "أبو عبد الله";
+        q.Nasab = "الأصبحي";
+        Assert.Equal("4", Ids(Rawy.Search(q)));
+        Assert.Equal("4", Ids(Rawy.Search_New(q)));
     }
 
     [Fact]

@@ -28,6 +28,7 @@ public class ScientestTests
         Assert.Equal("9001", Scientest.RetrieveBy_TahzeebID("5901").ID);
         Assert.Null(Scientest.RetrieveByID(9999).ID);
         Assert.False(Scientest.IsSahaby("9004"));
+        Assert.False(Scientest.IsSahaby("abc"));
     }
 
     [Fact]
@@ -104,6 +105,8 @@ public class ScientestTests
         Scientest q = new Scientest();
         q.Name = "محمد بن أحمد،محمد بن أحمد";
         Assert.Equal("9005,9002", Ids(Scientest.Search(q)));
+        q.Name = "محمد بن أحمد،محمد بن أحمد،محمد بن أحمد بن عثمان،محمد بن أحمد بن عثمان";
+        Assert.Equal("9002", Ids(Scientest.Search(q)));
         q.Name = "محمد بن أحمد،محمد بن أحمد،الذهبي";
         q.RotbaNo = 3;
         Assert.Empty(Scientest.Search(q));
