@@ -1519,9 +1519,8 @@ namespace LANNOVIA
             {
                 char A = text[i];
 
-                // Removes only the kashida character (1600). The other diacritic marks are left in
-                // the text.
-                if (A == 1600)
+                // Removes the kashida character (1600) and the diacritic marks (1611 to 1618).
+                if (A == 1600 || (A >= 1611 && A <= 1618))
                     continue;
 
                 FinalAyahText.Append(A);

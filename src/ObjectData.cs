@@ -40,9 +40,9 @@ namespace LANNOVIA
 			for( int i = 0; i < len; ++i ) {
 				char c = text[i];
 
-				// U+0640 is the Arabic tatweel, a stretching mark only; dropping it lets stretched
-				// and plain spellings match. Other diacritics pass through unchanged.
-				if (c == '\u0640') continue;
+				// U+0640 is the Arabic tatweel, a stretching mark only, and U+064B to U+0652 are the
+				// diacritics; dropping them lets stretched, vowelled and plain spellings match.
+				if (c == '\u0640' || (c >= '\u064B' && c <= '\u0652')) continue;
 
 				buf.Append(c);
 			}

@@ -2469,6 +2469,7 @@ namespace LANNOVIA {
                     // Any failure discards partial matches, so callers see either all matches from
                     // the blocks read or none.
                     SC.Clear();
+                    sr1.Close();
                     return SC;
                 }
             }
@@ -2601,7 +2602,10 @@ namespace LANNOVIA {
                 } catch {
                     // An empty element means there were no hits, or a trailing comma. The sanad is
                     // then treated as absent from the book.
-                    if (kansl[ricv] == "") return false;
+                    if (kansl[ricv] == "") {
+                        CloseAllDataReaders();
+                        return false;
+                    }
                 }
             }
             // Sorting lets the record windows below move forward only.
@@ -2633,7 +2637,10 @@ namespace LANNOVIA {
                 MemoTablereader.BaseStream.Position = (kansl2[ii] - BoundryL) * RecordWidth;
                 // ReadString expects a length-prefixed string at the start of each record.
                 p22 = MemoTablereader.ReadString();
-                if (p22.StartsWith(BookPrefix)) return true;
+                if (p22.StartsWith(BookPrefix)) {
+                    CloseAllDataReaders();
+                    return true;
+                }
             }
             Tablereader.Close();
             MemoTablereader.Close();
@@ -2705,6 +2712,7 @@ namespace LANNOVIA {
                     break;
                 }
             }
+            sr.Close();
             return contents;
         }
 

@@ -191,7 +191,7 @@ namespace LANNOVIA
 				}
 				Thread.Sleep(5);
 			}
-			finally {ReleaseResources(arrLstResources);}
+			finally {ReleaseResources(arrLstResources); CloseCon();}
 		}
 
 		/// <summary>

@@ -24,8 +24,8 @@ public class TextTests
         Assert.Equal("$ [قال] الحميدي.", Hadith.RemoveTarmyzFromAiah("$1 [قال] /94الحميديL10/94."));
         Assert.Equal("قال\nالحميدي", Hadith.RemoveTarmyzForLesan("قـال\n/94الحميديL10/94"));
         Assert.Equal("إنما الأعمال", Hadith.RemoveTashkeel("إِنَّمَا /27الأعمال/27"));
-        Assert.Equal("قال", Morphy.RemoveTashkel(" قـال "));
-        Assert.Equal("قَال", ObjectData.RemoveTashkel(" قَـال "));
+        Assert.Equal("قال", Morphy.RemoveTashkel(" قَـال "));
+        Assert.Equal("قال", ObjectData.RemoveTashkel(" قَـال "));
     }
 
     [Fact]
