@@ -108,6 +108,9 @@ namespace LANNOVIA {
         }
 
         public static string Hokm3alSanad(string Sanad, ref int SanadDegree) {
+            // When bRemoveMosanef is set, the compiler ID looked up for BookNo is stripped from the
+            // front of the chain. The chain must start with ",<id>,". Lookup failures are ignored
+            // and the chain is used unchanged.
             if (bRemoveMosanef) {
                 Search s = new Search();
                 s.Init(FILEPATH);
@@ -121,6 +124,9 @@ namespace LANNOVIA {
             }
             string[] ss = Sanad.Trim(',').Split(',');
             string result = "";
+            // These are static and are shared with the helper methods, so they are reset before
+            // every chain. Stale values from the previous hadith would otherwise leak into this
+            // verdict.
             UnkownRawyCmt = "";
             bUnknown = false;
             TadleeseCmt = "";
@@ -190,6 +196,8 @@ namespace LANNOVIA {
                         SanadRotba = 3;
                         break;
                     case "11":
+                        // Code 11 names the narrators at rank 12 and above. MinRotbaInSanad
+                        // collects them in RotbaArray[12], the last slot.
                         result = result + "إسناد فيه " + RotbaArray[12] + " ، ";
                         SanadRotba = 5;
                         break;
@@ -216,6 +224,7 @@ namespace LANNOVIA {
                         break;
                     case "17":
                         result = result + UnkownRawyCmt + " ، ";
+                        // A following "و" joins the unknown-narrator note to the next phrase.
                         if (i + 1 < Codes.Length) result = result + " و";
                         break;
                     case "18":
@@ -223,9 +232,12 @@ namespace LANNOVIA {
                         SanadRotba = 2;
                         break;
                     case "19":
+                        // This avoids a doubled conjunction when the previous phrase ended with "و"
+                        // and the concealment note starts with one.
                         if (result.EndsWith("و") && TadleeseCmt.StartsWith("و"))
                             result = result.TrimEnd('و');
                         result = result + TadleeseCmt + " ، ";
+                        // Code 19 is followed by further grading text, so "والإسناد" introduces it.
                         if (i + 1 < Codes.Length) result = result + "والإسناد ";
                         break;
                     case "20":
@@ -271,6 +283,8 @@ namespace LANNOVIA {
                         break;
                 }
             }
+            // Collapses runs of spaces down to single spaces. Each Replace halves a run, and the
+            // loop repeats until no double space remains after p.
             int p = result.IndexOf("  ");
             while (p > -1) {
                 result = result.Replace("  ", " ");
@@ -1214,9 +1228,6 @@ namespace LANNOVIA {
                     comment = "إسناد شديد الضعف ";
                     SanadRotba = 3;
                 } else if (min == 11) {
-                    // When bRemoveMosanef is set, the compiler ID looked up for BookNo is stripped
-                    // from the front of the chain. The chain must start with ",<id>,". Lookup
-                    // failures are ignored and the chain is used unchanged.
                     comment = "إسناد موضوع ";
                     SanadRotba = 4;
                 } else if (min > 11) {
@@ -1230,9 +1241,6 @@ namespace LANNOVIA {
                     UnkownRawyCmt = UnkownRawyCmt.Substring(0, pos);
                 }
                 if (min < 10) {
-                    // These are static and are shared with the helper methods, so they are reset
-                    // before every chain. Stale values from the previous hadith would otherwise
-                    // leak into this verdict.
                     comment = "إسناد ضعيف ";
                     SanadRotba = 2;
                 } else if (min == 10) {
@@ -1304,8 +1312,6 @@ namespace LANNOVIA {
             }
             int p = comment.IndexOf("  ");
             while (p > -1) {
-                // Code 11 names the narrators at rank 12 and above. MinRotbaInSanad appears to
-                // collect them in RotbaArray[12], the last slot.
                 comment = comment.Replace("  ", " ");
                 p = comment.IndexOf("  ", p);
             }
@@ -1336,7 +1342,6 @@ namespace LANNOVIA {
                 }
             }
             RotbaArray = new string[13];
-            // A following "و" joins the unknown-narrator note to the next phrase.
             ArrayNoOfRowahInRotba = new int[13];
             min = MinRotbaInSanad_Bokhary_Moslem(ss, ref RotbaArray, ref ArrayNoOfRowahInRotba);
 
@@ -1344,12 +1349,9 @@ namespace LANNOVIA {
             ht["30001"] = ht["30001"].ToString().Trim(',');
             ht["30002"] = ht["30002"].ToString().Trim(',');
             int putQtyinFirstRow = 0;
-            // This avoids a doubled conjunction when the previous phrase ended with "و" and the
-            // concealment note starts with one.
             int putQtyinSecondRow = 0;
             int putQtyinThirdRow = 0;
             if (ht["30000"].ToString() != "") putQtyinFirstRow = ht["30000"].ToString().Split(',').Length;
-            // Code 19 is followed by further grading text, so "والإسناد" introduces it.
             if (ht["30001"].ToString() != "") putQtyinSecondRow = ht["30001"].ToString().Split(',').Length;
             if (ht["30002"].ToString() != "") putQtyinThirdRow = ht["30002"].ToString().Split(',').Length;
             if (UnkownRawyCmt.Length > 0)
@@ -1395,8 +1397,6 @@ namespace LANNOVIA {
                     return comment;
                 }
                 string correSpondingRawy2 = ppts2[3].Trim();
-                // Collapses runs of spaces down to single spaces. Each Replace halves a run, and
-                // the loop repeats until no double space remains after p.
                 comment = "إسناد " + UnkownRawyCmt + "موضع انقطاع بين " + correSpondingRawy1 + " و" + correSpondingRawy2;
                 SanadRotba = 2;
             } else if (putQtyinSecondRow == 1) {
@@ -2591,8 +2591,6 @@ namespace LANNOVIA {
             string indexFilePath = DataBasePath + "Collected2 2.txt_C.ofk";
             string CompressedFilePath = DataBasePath + "Collected2 2.txt_C.ind";
             System.Text.StringBuilder ramads = null;
-            // The argument order is index path then compressed path, matching GetIdecies'
-            // parameter order of index first.
             ramads = new System.Text.StringBuilder(GetIdecies(SanadNew, CompressedFilePath, indexFilePath, true));
             string[] kansl = ramads.ToString().Split(',');
             int[] kansl2 = new int[kansl.Length];
