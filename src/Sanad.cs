@@ -848,8 +848,8 @@ namespace LANNOVIA {
             // be set before the checks below read them.
             bBokhary = IsBokhary(ss);
             bMoslem = IsMoslem(ss);
-            bool abl = false;
-            bool aml = false;
+            bool bBokharyShart = false;
+            bool bMoslemShart = false;
             // The full-chain search runs only when every narrator appears in that collection
             // unconditionally (empty note). Narrators who appear only jointly or only as suspended
             // links rule out "on its condition".
@@ -863,7 +863,7 @@ namespace LANNOVIA {
                     cmd.Parameters.AddWithValue("@CD", "%" + Sanad + "%");
                     dr2 = cmd.ExecuteReader();
                     while (dr2.Read()) {
-                        abl = true;
+                        bBokharyShart = true;
                         break;
                     }
                     dr2.Close();
@@ -877,18 +877,18 @@ namespace LANNOVIA {
                     cmd.Parameters.AddWithValue("@CD", "%" + Sanad + "%");
                     dr2 = cmd.ExecuteReader();
                     if (dr2.Read())
-                        aml = true;
+                        bMoslemShart = true;
                     dr2.Close();
                 } catch { }
             }
-            if (abl || aml) {
-                if (abl && aml != false) {
+            if (bBokharyShart || bMoslemShart) {
+                if (bBokharyShart && bMoslemShart != false) {
                     comment = comment + "12" + ',';
-                } else if (abl) {
+                } else if (bBokharyShart) {
                     comment = comment + "5" + ',';
                     if (bMoslem)
                         comment = comment + "3" + ',';
-                } else if (aml) {
+                } else if (bMoslemShart) {
                     comment = comment + "6" + ',';
                     if (bBokhary)
                         comment = comment + "2" + ',';
@@ -931,8 +931,8 @@ namespace LANNOVIA {
             bBokhary = IsBokhary(ss);
             OleDbDataReader dr2;
             string sq2, sSql;
-            bool abl = false;
-            bool aml = false;
+            bool bBokharyShart = false;
+            bool bMoslemShart = false;
             if (bBokhary && Bokhary_CMT.Length == 0) {
                 try {
                     sq2 = "SELECT CCC_Bokhary_Moslem_Only.CA, CCC_Bokhary_Moslem_Only.CD FROM CCC_Bokhary_Moslem_Only WHERE (((CCC_Bokhary_Moslem_Only.CA) Like '146_%') AND ((CCC_Bokhary_Moslem_Only.CD) Like ?))";
@@ -941,7 +941,7 @@ namespace LANNOVIA {
                     cmd.Parameters.AddWithValue("@CD", "%" + Sanad + "%");
                     dr2 = cmd.ExecuteReader();
                     while (dr2.Read()) {
-                        abl = true;
+                        bBokharyShart = true;
                         break;
                     }
                     dr2.Close();
@@ -955,18 +955,18 @@ namespace LANNOVIA {
                     cmd.Parameters.AddWithValue("@CD", "%" + Sanad + "%");
                     dr2 = cmd.ExecuteReader();
                     if (dr2.Read())
-                        aml = true;
+                        bMoslemShart = true;
                     dr2.Close();
                 } catch { }
             }
-            if (abl || aml) {
-                if (abl && aml != false) {
+            if (bBokharyShart || bMoslemShart) {
+                if (bBokharyShart && bMoslemShart != false) {
                     comment = comment + "12" + ',';
-                } else if (abl && CurrentBNo != "146") {
+                } else if (bBokharyShart && CurrentBNo != "146") {
                     comment = comment + "5" + ',';
                     if (bMoslem)
                         comment = comment + "3" + ',';
-                } else if (aml && CurrentBNo != "158") {
+                } else if (bMoslemShart && CurrentBNo != "158") {
                     comment = comment + "6" + ',';
                     if (bBokhary)
                         comment = comment + "2" + ',';
@@ -999,24 +999,24 @@ namespace LANNOVIA {
             string[] ss = Sanad.Trim(',').Split(',');
             bBokhary = IsBokhary(ss);
             bMoslem = IsMoslem(ss);
-            bool abl = false;
-            bool aml = false;
+            bool bBokharyShart = false;
+            bool bMoslemShart = false;
             if (bBokhary && Bokhary_CMT.Length == 0) {
                 CloseAllDataReaders();
-                abl = true;
+                bBokharyShart = true;
             }
             if (bMoslem && Moslem_CMT.Length == 0) {
                 CloseAllDataReaders();
-                aml = true;
+                bMoslemShart = true;
             }
-            if (abl || aml) {
-                if (abl && aml != false) {
+            if (bBokharyShart || bMoslemShart) {
+                if (bBokharyShart && bMoslemShart != false) {
                     comment = comment + "12" + ',';
-                } else if (abl) {
+                } else if (bBokharyShart) {
                     comment = comment + "5" + ',';
                     if (bMoslem)
                         comment = comment + "3" + ',';
-                } else if (aml) {
+                } else if (bMoslemShart) {
                     comment = comment + "6" + ',';
                     if (bBokhary)
                         comment = comment + "2" + ',';
@@ -1084,24 +1084,24 @@ namespace LANNOVIA {
             ht["30001"] = ht["30001"].ToString().Trim(',');
             ht["30002"] = ht["30002"].ToString().Trim(',');
             ht["1131"] = ht["1131"].ToString().Trim(',');
-            int putQtyinFirstRow = 0;
-            int putQtyinSecondRow = 0;
-            int putQtyinThirdRow = 0;
-            if (ht["30000"].ToString() != "") putQtyinFirstRow = ht["30000"].ToString().Split(',').Length;
-            if (ht["30001"].ToString() != "") putQtyinSecondRow = ht["30001"].ToString().Split(',').Length;
-            if (ht["30002"].ToString() != "") putQtyinThirdRow = ht["30002"].ToString().Split(',').Length;
+            int GapCount = 0;
+            int SuspendedCount = 0;
+            int MursalCount = 0;
+            if (ht["30000"].ToString() != "") GapCount = ht["30000"].ToString().Split(',').Length;
+            if (ht["30001"].ToString() != "") SuspendedCount = ht["30001"].ToString().Split(',').Length;
+            if (ht["30002"].ToString() != "") MursalCount = ht["30002"].ToString().Split(',').Length;
             // 1131 is counted as a mursal link, together with the 30002 ones.
-            if (ht["1131"].ToString() != "") putQtyinThirdRow += ht["1131"].ToString().Split(',').Length;
+            if (ht["1131"].ToString() != "") MursalCount += ht["1131"].ToString().Split(',').Length;
             // UnkownRawyCmt now holds MinRotbaInSanad's note on the unknown narrators, if any.
             if (UnkownRawyCmt.Length > 0)
                 UnkownRawyCmt = UnkownRawyCmt + " ولأن به ";
             else
                 UnkownRawyCmt = "لأن به ";
             // Unknown narrators count as defects together with the gaps. For example, one gap plus
-            // one unknown gives putAll 2 and takes the multiple-defect branch.
-            int putAll = putQtyinFirstRow + putQtyinSecondRow + putQtyinThirdRow + UnknownCount;
+            // one unknown gives DefectCount 2 and takes the multiple-defect branch.
+            int DefectCount = GapCount + SuspendedCount + MursalCount + UnknownCount;
 
-            if (putQtyinFirstRow > 1) {
+            if (GapCount > 1) {
                 if (min < 10) {
                     if (inConsecutive)
                         comment = "إسناد معضل ";
@@ -1128,7 +1128,7 @@ namespace LANNOVIA {
                     SanadRotba = 5;
                 }
                 comment = comment + UnkownRawyCmt + "سقط أكثر من راوي";
-            } else if (putAll > 1) {
+            } else if (DefectCount > 1) {
                 if (min < 10) {
                     if (inConsecutive)
                         comment = "إسناد معضل ";
@@ -1155,11 +1155,11 @@ namespace LANNOVIA {
                     SanadRotba = 5;
                 }
                 comment = comment + UnkownRawyCmt;
-                if (putQtyinFirstRow > 0)
+                if (GapCount > 0)
                     comment = comment + "موضع انقطاع و";
-                if (putQtyinSecondRow > 0)
+                if (SuspendedCount > 0)
                     comment = comment + "موضع تعليق و";
-                if (putQtyinThirdRow > 0)
+                if (MursalCount > 0)
                     comment = comment + "موضع إرسال ";
                 // The dangling "ولأن به " introducer is removed when nothing followed it.
                 if (comment.EndsWith(" ولأن به ")) {
@@ -1167,30 +1167,30 @@ namespace LANNOVIA {
                     comment = comment.Substring(0, pos);
                 }
                 comment = comment.Trim('و');
-            } else if (putQtyinFirstRow == 1) {
+            } else if (GapCount == 1) {
                 // With exactly one gap, the narrators on either side of it are named. This relies
                 // on the gap never being first or last in the chain.
-                int firstRowIsNo = int.Parse(ht["30000"].ToString()) - 1;
-                int secondRowIsNo = int.Parse(ht["30000"].ToString()) + 1;
+                int BeforeGap = int.Parse(ht["30000"].ToString()) - 1;
+                int AfterGap = int.Parse(ht["30000"].ToString()) + 1;
                 // Field 3 of a narrator record is his name. A record without tabs means the lookup
                 // failed: it is logged and an empty verdict is returned.
-                string[] ppts1 = Rawy.Get_Rawy_Record(ss[firstRowIsNo]).Trim().Split('\t');
-                if (ppts1.Length == 1) {
-                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[firstRowIsNo];
+                string[] RawyFields1 = Rawy.Get_Rawy_Record(ss[BeforeGap]).Trim().Split('\t');
+                if (RawyFields1.Length == 1) {
+                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[BeforeGap];
                     WriteErrorInFile(ErrorLine);
                     comment = "";
                     return comment;
                 }
-                string correSpondingRawy1 = ppts1[3].Trim();
+                string correSpondingRawy1 = RawyFields1[3].Trim();
 
-                string[] ppts2 = Rawy.Get_Rawy_Record(ss[secondRowIsNo]).Trim().Split('\t');
-                if (ppts2.Length == 1) {
-                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[secondRowIsNo];
+                string[] RawyFields2 = Rawy.Get_Rawy_Record(ss[AfterGap]).Trim().Split('\t');
+                if (RawyFields2.Length == 1) {
+                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[AfterGap];
                     WriteErrorInFile(ErrorLine);
                     comment = "";
                     return comment;
                 }
-                string correSpondingRawy2 = ppts2[3].Trim();
+                string correSpondingRawy2 = RawyFields2[3].Trim();
                 if (min < 10) {
                     comment = "إسناد ضعيف ";
                     SanadRotba = 2;
@@ -1205,7 +1205,7 @@ namespace LANNOVIA {
                     SanadRotba = 5;
                 }
                 comment = comment + UnkownRawyCmt + "موضع انقطاع بين " + correSpondingRawy1 + " و" + correSpondingRawy2;
-            } else if (putQtyinSecondRow == 1) {
+            } else if (SuspendedCount == 1) {
                 if (min < 10) {
                     comment = "إسناد ضعيف ";
                     SanadRotba = 2;
@@ -1220,7 +1220,7 @@ namespace LANNOVIA {
                     SanadRotba = 5;
                 }
                 comment = comment + UnkownRawyCmt + "موضع تعليق";
-            } else if (putQtyinThirdRow == 1) {
+            } else if (MursalCount == 1) {
                 if (min < 10) {
                     comment = "إسناد ضعيف ";
                     SanadRotba = 2;
@@ -1348,28 +1348,28 @@ namespace LANNOVIA {
             ht["30000"] = ht["30000"].ToString().Trim(',');
             ht["30001"] = ht["30001"].ToString().Trim(',');
             ht["30002"] = ht["30002"].ToString().Trim(',');
-            int putQtyinFirstRow = 0;
-            int putQtyinSecondRow = 0;
-            int putQtyinThirdRow = 0;
-            if (ht["30000"].ToString() != "") putQtyinFirstRow = ht["30000"].ToString().Split(',').Length;
-            if (ht["30001"].ToString() != "") putQtyinSecondRow = ht["30001"].ToString().Split(',').Length;
-            if (ht["30002"].ToString() != "") putQtyinThirdRow = ht["30002"].ToString().Split(',').Length;
+            int GapCount = 0;
+            int SuspendedCount = 0;
+            int MursalCount = 0;
+            if (ht["30000"].ToString() != "") GapCount = ht["30000"].ToString().Split(',').Length;
+            if (ht["30001"].ToString() != "") SuspendedCount = ht["30001"].ToString().Split(',').Length;
+            if (ht["30002"].ToString() != "") MursalCount = ht["30002"].ToString().Split(',').Length;
             if (UnkownRawyCmt.Length > 0)
                 UnkownRawyCmt = UnkownRawyCmt + " ، وبه ";
             else
                 UnkownRawyCmt = " به ";
-            int putAll = putQtyinFirstRow + putQtyinSecondRow + putQtyinThirdRow + UnknownCount;
+            int DefectCount = GapCount + SuspendedCount + MursalCount + UnknownCount;
 
-            if (putQtyinFirstRow > 1) {
+            if (GapCount > 1) {
                 comment = "إسناد " + UnkownRawyCmt + "سقط أكثر من راوي";
                 SanadRotba = 2;
-            } else if (putAll > 1) {
+            } else if (DefectCount > 1) {
                 comment = "إسناد " + UnkownRawyCmt;
-                if (putQtyinFirstRow > 0)
+                if (GapCount > 0)
                     comment = comment + "موضع انقطاع و";
-                if (putQtyinSecondRow > 0)
+                if (SuspendedCount > 0)
                     comment = comment + "موضع تعليق و";
-                if (putQtyinThirdRow > 0)
+                if (MursalCount > 0)
                     comment = comment + "موضع إرسال ";
                 if (comment.EndsWith(" ، وبه ")) {
                     int pos = comment.LastIndexOf(" ، وبه ");
@@ -1377,32 +1377,32 @@ namespace LANNOVIA {
                 }
                 comment = comment.Trim('و');
                 SanadRotba = 2;
-            } else if (putQtyinFirstRow == 1) {
-                int firstRowIsNo = int.Parse(ht["30000"].ToString()) - 1;
-                int secondRowIsNo = int.Parse(ht["30000"].ToString()) + 1;
-                string[] ppts1 = Rawy.Get_Rawy_Record(ss[firstRowIsNo]).Trim().Split('\t');
-                if (ppts1.Length == 1) {
-                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[firstRowIsNo];
+            } else if (GapCount == 1) {
+                int BeforeGap = int.Parse(ht["30000"].ToString()) - 1;
+                int AfterGap = int.Parse(ht["30000"].ToString()) + 1;
+                string[] RawyFields1 = Rawy.Get_Rawy_Record(ss[BeforeGap]).Trim().Split('\t');
+                if (RawyFields1.Length == 1) {
+                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[BeforeGap];
                     WriteErrorInFile(ErrorLine);
                     comment = "";
                     return comment;
                 }
-                string correSpondingRawy1 = ppts1[3].Trim();
+                string correSpondingRawy1 = RawyFields1[3].Trim();
 
-                string[] ppts2 = Rawy.Get_Rawy_Record(ss[secondRowIsNo]).Trim().Split('\t');
-                if (ppts2.Length == 1) {
-                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[secondRowIsNo];
+                string[] RawyFields2 = Rawy.Get_Rawy_Record(ss[AfterGap]).Trim().Split('\t');
+                if (RawyFields2.Length == 1) {
+                    string ErrorLine = HadithID + "\t" + Sanad + "\t" + ss[AfterGap];
                     WriteErrorInFile(ErrorLine);
                     comment = "";
                     return comment;
                 }
-                string correSpondingRawy2 = ppts2[3].Trim();
+                string correSpondingRawy2 = RawyFields2[3].Trim();
                 comment = "إسناد " + UnkownRawyCmt + "موضع انقطاع بين " + correSpondingRawy1 + " و" + correSpondingRawy2;
                 SanadRotba = 2;
-            } else if (putQtyinSecondRow == 1) {
+            } else if (SuspendedCount == 1) {
                 comment = "إسناد " + UnkownRawyCmt + " موضع تعليق";
                 SanadRotba = 2;
-            } else if (putQtyinThirdRow == 1) {
+            } else if (MursalCount == 1) {
                 comment = "إسناد " + UnkownRawyCmt + "موضع إرسال ";
                 SanadRotba = 2;
             } else if (UnknownCount == 1) {
@@ -1497,22 +1497,22 @@ namespace LANNOVIA {
             Bokhary_CMT = "";
             for (int i = 0; i < RowahIDs.Length; i++) {
                 string RawyRecord = Rawy.Get_Rawy_Record(RowahIDs[i]).Trim();
-                string[] Kanaz = RawyRecord.Split('\t');
+                string[] RawyFields = RawyRecord.Split('\t');
                 // A record with no tab means a missing narrator. It is logged, and the shared
                 // comment and SanadType are reset.
-                if (Kanaz.Length == 1) {
+                if (RawyFields.Length == 1) {
                     string ErrorString = HadithID + "\t" + String.Join(",", RowahIDs) + "\t" + RowahIDs[i];
                     WriteErrorInFile(ErrorString);
                     comment = "";
                     SanadType = null;
                     return false;
                 }
-                if (Kanaz[23] == "1") {
+                if (RawyFields[23] == "1") {
                     continue;
-                } else if (Kanaz[23] == "2") {
-                    SanadWords[0] += Extract_SubPart_From_Rawy_Name(Kanaz[3].Trim()) + ",";
-                } else if (Kanaz[23] == "3") {
-                    SanadWords[1] += Extract_SubPart_From_Rawy_Name(Kanaz[3].Trim()) + ",";
+                } else if (RawyFields[23] == "2") {
+                    SanadWords[0] += Extract_SubPart_From_Rawy_Name(RawyFields[3].Trim()) + ",";
+                } else if (RawyFields[23] == "3") {
+                    SanadWords[1] += Extract_SubPart_From_Rawy_Name(RawyFields[3].Trim()) + ",";
                 } else
                     return false;
             }
@@ -1553,20 +1553,20 @@ namespace LANNOVIA {
             Moslem_CMT = "";
             for (int i = 0; i < RowahIDs.Length; i++) {
                 string RawyRecord = Rawy.Get_Rawy_Record(RowahIDs[i]).Trim();
-                string[] Kanaz = RawyRecord.Split('\t');
-                if (Kanaz.Length == 1) {
+                string[] RawyFields = RawyRecord.Split('\t');
+                if (RawyFields.Length == 1) {
                     string ErrorString = HadithID + "\t" + String.Join(",", RowahIDs) + "\t" + RowahIDs[i];
                     WriteErrorInFile(ErrorString);
                     comment = "";
                     SanadType = null;
                     return false;
                 }
-                if (Kanaz[24] == "1") {
+                if (RawyFields[24] == "1") {
                     continue;
-                } else if (Kanaz[24] == "2") {
-                    SanadWords[0] += Extract_SubPart_From_Rawy_Name(Kanaz[3].Trim()) + ",";
-                } else if (Kanaz[24] == "3") {
-                    SanadWords[1] += Extract_SubPart_From_Rawy_Name(Kanaz[3].Trim()) + ",";
+                } else if (RawyFields[24] == "2") {
+                    SanadWords[0] += Extract_SubPart_From_Rawy_Name(RawyFields[3].Trim()) + ",";
+                } else if (RawyFields[24] == "3") {
+                    SanadWords[1] += Extract_SubPart_From_Rawy_Name(RawyFields[3].Trim()) + ",";
                 } else
                     return false;
             }
@@ -1628,8 +1628,8 @@ namespace LANNOVIA {
                     break;
                 }
                 string RawyRecord = Rawy.Get_Rawy_Record(TadleeseArray[i].ToString()).Trim();
-                string[] Kanaz = RawyRecord.Split('\t');
-                if (Kanaz.Length == 1) {
+                string[] RawyFields = RawyRecord.Split('\t');
+                if (RawyFields.Length == 1) {
                     string ErrorString_3 = HadithID + "\tTadleese\t" + TadleeseArray[i].ToString();
                     WriteErrorInFile(ErrorString_3);
                     comment = "";
@@ -1644,7 +1644,7 @@ namespace LANNOVIA {
                 if (tmp.Length > 0) p2 = HadithText.IndexOf("L" + tmp, p1 + 1);
                 if (p2 < 0) {
                     if (TadleeseCmt.Trim().Length > 0) TadleeseCmt += " ، و";
-                    TadleeseCmt = TadleeseCmt + Extract_SubPart_From_Rawy_Name(Kanaz[3]) + " متهم بالتدليس ";
+                    TadleeseCmt = TadleeseCmt + Extract_SubPart_From_Rawy_Name(RawyFields[3]) + " متهم بالتدليس ";
                 } else {
 
                     // The word between the last two "/25" markers before the teacher is the
@@ -1666,7 +1666,7 @@ namespace LANNOVIA {
                     // the narrator to the unstated group and set bUnknown. Any other word counts
                     // as stated hearing.
                     if (str == "أن" || str == "عن" || str == "ذكر") {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(Kanaz[3]);
+                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
                         NoTadlees.Add(TadlTadl);
                         NoTadl = NoTadl + TadlTadl + "،";
                         // bUnknown is static and is not cleared here. It also switches the final
@@ -1674,7 +1674,7 @@ namespace LANNOVIA {
                         // RegalohThekaat_TEMP.
                         bUnknown = true;
                     } else {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(Kanaz[3]);
+                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
                         Tadl = Tadl + TadlTadl + "،";
                         HasTadlees.Add(TadlTadl);
                     }
@@ -1745,8 +1745,8 @@ namespace LANNOVIA {
                     break;
                 }
                 string RawyRecord = Rawy.Get_Rawy_Record(TadleeseArray[i].ToString()).Trim();
-                string[] Kanaz = RawyRecord.Split('\t');
-                if (Kanaz.Length == 1) {
+                string[] RawyFields = RawyRecord.Split('\t');
+                if (RawyFields.Length == 1) {
                     string ErrorString_3 = HadithID + "\tTadleese\t" + TadleeseArray[i].ToString();
                     WriteErrorInFile(ErrorString_3);
                     comment = "";
@@ -1758,7 +1758,7 @@ namespace LANNOVIA {
                 if (tmp.Length > 0) p2 = HadithText.IndexOf("L" + tmp, p1 + 1);
                 if (p2 < 0) {
                     if (TadleeseCmt.Trim().Length > 0) TadleeseCmt += " ، و";
-                    TadleeseCmt = TadleeseCmt + Extract_SubPart_From_Rawy_Name(Kanaz[3]) + " متهم بالتدليس ";
+                    TadleeseCmt = TadleeseCmt + Extract_SubPart_From_Rawy_Name(RawyFields[3]) + " متهم بالتدليس ";
                 } else {
 
                     p3 = HadithText.LastIndexOf("/25", p2);
@@ -1775,11 +1775,11 @@ namespace LANNOVIA {
                     // This branch records the narrator without touching bUnknown, unlike the
                     // general variant.
                     if (str == "أن" || str == "عن" || str == "ذكر") {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(Kanaz[3]);
+                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
                         NoTadlees.Add(TadlTadl);
                         NoTadl = NoTadl + TadlTadl + "،";
                     } else {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(Kanaz[3]);
+                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
                         Tadl = Tadl + TadlTadl + "،";
                         HasTadlees.Add(TadlTadl);
                     }
@@ -1856,12 +1856,12 @@ namespace LANNOVIA {
         /// </summary>
         private static string Extract_SubPart_From_Rawy_Name(string Full_Name) {
             string result = "";
-            int putQtyinBebore = 0;
+            int bnCount = 0;
             string[] FullNameParsed = Full_Name.Split(' ');
             for (int i = 0; i < FullNameParsed.Length; i++) {
                 if (FullNameParsed[i] == "بن" || FullNameParsed[i] == "بنت")
-                    putQtyinBebore++;
-                if (putQtyinBebore >= 4)
+                    bnCount++;
+                if (bnCount >= 4)
                     break;
                 result = result + FullNameParsed[i] + ' ';
             }
@@ -1913,19 +1913,19 @@ namespace LANNOVIA {
                 asanyeeds_A7adith_Search.Init(Directory.GetCurrentDirectory() + "\\Files\\Helper Files\\SanadA7adeeth.txt");
                 ArrayList finalResult = new ArrayList();
 
-                int putQtyInAsaniad = Asanyeed.Length;
+                int AsanyeedCount = Asanyeed.Length;
                 int i, j, k;
                 string result = "";
-                string[] kanaz;
-                for (i = 0; i < putQtyInAsaniad; i++) {
+                string[] A7adith;
+                for (i = 0; i < AsanyeedCount; i++) {
                     result = asanyeeds_A7adith_Search.Get_Data(Asanyeed[i]);
                     if (result != null) {
-                        kanaz = result.Split('\t')[1].Split(',');
-                        k = kanaz.Length;
+                        A7adith = result.Split('\t')[1].Split(',');
+                        k = A7adith.Length;
                         for (j = 0; j < k; j++)
-                            if (kanaz[j].Trim() != "")
-                                if (!finalResult.Contains(kanaz[j]))
-                                    finalResult.Add(kanaz[j]);
+                            if (A7adith[j].Trim() != "")
+                                if (!finalResult.Contains(A7adith[j]))
+                                    finalResult.Add(A7adith[j]);
                     }
                 }
                 return finalResult;
@@ -2244,8 +2244,8 @@ namespace LANNOVIA {
         /// the terminator, returned as "End". Returns "" while the buffer still holds too few bits
         /// for the pending code.
         /// </summary>
-        private string DecompressOnLine2(string ByteCodee, string OffsetInTheByte) {
-            ByteBufferBu.Append(ByteCodee);
+        private string DecompressOnLine2(string ByteCode, string OffsetInTheByte) {
+            ByteBufferBu.Append(ByteCode);
             // ReadLength is true between codes. It is reset to true only after a full code is
             // consumed, so a code whose tail has not arrived yet keeps its first bit in
             // BuildedCode across calls.
@@ -2321,74 +2321,74 @@ namespace LANNOVIA {
         /// </summary>
         private string ConvertToBinary(byte N) {
             int div = N;
-            string co = "00000000";
-            char[] co1 = co.ToCharArray(0, co.Length);
+            string Binary = "00000000";
+            char[] Bits = Binary.ToCharArray(0, Binary.Length);
             if (div >= 128) {
-                co1[0] = '1';
+                Bits[0] = '1';
                 div -= 128;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
             if (div >= 64) {
-                co1[1] = '1';
+                Bits[1] = '1';
                 div -= 64;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
             if (div >= 32) {
-                co1[2] = '1';
+                Bits[2] = '1';
                 div -= 32;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
             if (div >= 16) {
-                co1[3] = '1';
+                Bits[3] = '1';
                 div -= 16;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
             if (div >= 8) {
-                co1[4] = '1';
+                Bits[4] = '1';
                 div -= 8;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
             if (div >= 4) {
-                co1[5] = '1';
+                Bits[5] = '1';
                 div -= 4;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
             if (div >= 2) {
-                co1[6] = '1';
+                Bits[6] = '1';
                 div -= 2;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
             if (div >= 1) {
-                co1[7] = '1';
+                Bits[7] = '1';
                 div--;
                 if (div == 0) {
-                    co = new string(co1);
-                    return co;
+                    Binary = new string(Bits);
+                    return Binary;
                 }
             }
-            co = new string(co1);
-            return co;
+            Binary = new string(Bits);
+            return Binary;
         }
 
         /// <summary>
@@ -2397,21 +2397,21 @@ namespace LANNOVIA {
         /// values have the form "&lt;byte offset&gt;,&lt;count&gt;". "NoResult" marks no hit.
         /// </summary>
         private static string GetIdecies(string OurWord, string indexFilePath, string CompressedFilePath, bool Substring) {
-            int lttr;
+            int Count;
             if (!Substring) {
-                string ofofi2 = CompareStringTernary(OurWord, indexFilePath);
-                if (ofofi2 == "") return "NoResult";
-                lttr = Convert.ToInt32(ofofi2.Substring(ofofi2.IndexOf(",") + 1), 10);
-                string ofofi3 = ofofi2.Substring(0, ofofi2.IndexOf(","));
-                return GetWordAhaditInBook(CompressedFilePath, ofofi3, lttr);
+                string IndexValue = CompareStringTernary(OurWord, indexFilePath);
+                if (IndexValue == "") return "NoResult";
+                Count = Convert.ToInt32(IndexValue.Substring(IndexValue.IndexOf(",") + 1), 10);
+                string Offset = IndexValue.Substring(0, IndexValue.IndexOf(","));
+                return GetWordAhaditInBook(CompressedFilePath, Offset, Count);
             } else {
                 System.Text.StringBuilder strb = new System.Text.StringBuilder();
                 StringCollection sss = CompareAPartOfStringOrdinary(indexFilePath, OurWord);
                 for (int i = 0; i < sss.Count; i++) {
-                    string ofofi2 = sss[i];
-                    lttr = Convert.ToInt32(ofofi2.Substring(ofofi2.IndexOf(",") + 1), 10);
-                    string ofofi3 = ofofi2.Substring(0, ofofi2.IndexOf(","));
-                    strb.Append(GetWordAhaditInBook(CompressedFilePath, ofofi3, lttr) + ",");
+                    string IndexValue = sss[i];
+                    Count = Convert.ToInt32(IndexValue.Substring(IndexValue.IndexOf(",") + 1), 10);
+                    string Offset = IndexValue.Substring(0, IndexValue.IndexOf(","));
+                    strb.Append(GetWordAhaditInBook(CompressedFilePath, Offset, Count) + ",");
                 }
                 try {
                     // An empty builder makes Length - 1 negative and throws, which turns "no
@@ -2430,14 +2430,14 @@ namespace LANNOVIA {
         /// 7,864,320 chars per block.
         /// </summary>
         private static StringCollection CompareAPartOfStringOrdinary(string FilePath, string Pattern) {
-            int inn = 8192 * 960;
+            int BlockSize = 8192 * 960;
             StringCollection SC = new StringCollection();
             int LineWidth = 0;
             StreamReader sr1 = new StreamReader(FilePath, System.Text.Encoding.Default);
             string line = sr1.ReadLine();
             string[] s = line.Split('\t');
             LineWidth = int.Parse(s[1]);
-            int Number_OfLines_ToRead = inn / LineWidth;
+            int Number_OfLines_ToRead = BlockSize / LineWidth;
             int i = 0;
             string value = "";
             int i2 = 0, counter = 0;
@@ -2478,14 +2478,14 @@ namespace LANNOVIA {
         }
 
         private static StringCollection CompareAPartOfStringOrdinaryOLD(string FilePath, string Pattern) {
-            int inn = 8192 * 960;
+            int BlockSize = 8192 * 960;
             StringCollection SC = new StringCollection();
             int LineWidth = 0;
             StreamReader sr1 = new StreamReader(FilePath, System.Text.Encoding.Default);
             string line = sr1.ReadLine();
             string[] s = line.Split('\t');
             LineWidth = int.Parse(s[1]);
-            int Number_OfLines_ToRead = inn / LineWidth;
+            int Number_OfLines_ToRead = BlockSize / LineWidth;
             int i = 0;
             string value = "";
             int i2 = 0, counter = 0;
@@ -2532,23 +2532,23 @@ namespace LANNOVIA {
         }
 
         /// <summary>
-        /// Reads Countt consecutive 32-bit integers starting at byte OffSet and returns them
-        /// comma-joined. The buffer is sized at Countt * 32 bytes, but only the first 4 * Countt
+        /// Reads Count consecutive 32-bit integers starting at byte OffSet and returns them
+        /// comma-joined. The buffer is sized at Count * 32 bytes, but only the first 4 * Count
         /// are consumed.
         /// </summary>
-        private static string GetWordAhaditInBook(string CompressedFilePath, string OffSet, int Countt) {
+        private static string GetWordAhaditInBook(string CompressedFilePath, string OffSet, int Count) {
             BinaryReader pBinReader = new BinaryReader(new FileStream(CompressedFilePath,
                 FileMode.Open), System.Text.Encoding.Default);
             System.Text.StringBuilder mStr = new System.Text.StringBuilder();
             pBinReader.BaseStream.Position = int.Parse(OffSet);
-            byte[] Ahadith = new byte[Countt * 32];
-            Ahadith = pBinReader.ReadBytes(Countt * 32);
+            byte[] Ahadith = new byte[Count * 32];
+            Ahadith = pBinReader.ReadBytes(Count * 32);
             System.IO.MemoryStream ms = new System.IO.MemoryStream(Ahadith);
             pBinReader.Close();
             pBinReader = new BinaryReader(ms, System.Text.Encoding.Default);
-            for (int i = 0; i < Countt; i++)
+            for (int i = 0; i < Count; i++)
                 mStr.Append(pBinReader.ReadInt32().ToString() + ",");
-            // Countt of 0 makes Length - 1 negative, and ToString throws.
+            // Count of 0 makes Length - 1 negative, and ToString throws.
             return mStr.ToString(0, mStr.Length - 1);
         }
 
@@ -2573,69 +2573,69 @@ namespace LANNOVIA {
             Tablereader = new BinaryReader(new FileStream(Tablepath, FileMode.Open), System.Text.Encoding.Default);
             SortedList offsets = new SortedList();
             InfoReader = new StreamReader(DataBasePath + "Collected2.inf", System.Text.Encoding.Default);
-            int ls = 0;
+            int FieldStart = 0;
             while (InfoReader.Peek() != -1) {
-                offsets.Add(ls, null);
-                string lO = InfoReader.ReadLine();
+                offsets.Add(FieldStart, null);
+                string FieldWidth = InfoReader.ReadLine();
                 // offsets maps each field's running start position to its width. The start
                 // advances by width + 1, which allows for one separator per field.
-                offsets[ls] = int.Parse(lO);
-                ls += int.Parse(lO) + 1;
+                offsets[FieldStart] = int.Parse(FieldWidth);
+                FieldStart += int.Parse(FieldWidth) + 1;
             }
             RecordWidth = (int)offsets.GetByIndex(offsets.Count - 1);
             // RecordWidth is taken from the last listed width plus 2, not the sum of the widths.
             RecordWidth += 2;
             InfoReader.Close();
-            int XcSdd = BoundryLower / RecordWidth;
-            string p22 = "";
+            int WindowSize = BoundryLower / RecordWidth;
+            string RecordKey = "";
             string indexFilePath = DataBasePath + "Collected2 2.txt_C.ofk";
             string CompressedFilePath = DataBasePath + "Collected2 2.txt_C.ind";
-            System.Text.StringBuilder ramads = null;
-            ramads = new System.Text.StringBuilder(GetIdecies(SanadNew, CompressedFilePath, indexFilePath, true));
-            string[] kansl = ramads.ToString().Split(',');
-            int[] kansl2 = new int[kansl.Length];
-            for (int ricv = 0; ricv < kansl.Length; ricv++) {
+            System.Text.StringBuilder Hits = null;
+            Hits = new System.Text.StringBuilder(GetIdecies(SanadNew, CompressedFilePath, indexFilePath, true));
+            string[] HitTexts = Hits.ToString().Split(',');
+            int[] RecordNos = new int[HitTexts.Length];
+            for (int i = 0; i < HitTexts.Length; i++) {
                 try {
-                    kansl2[ricv] = int.Parse(kansl[ricv]);
+                    RecordNos[i] = int.Parse(HitTexts[i]);
                 } catch {
                     // An empty element means there were no hits, or a trailing comma. The sanad is
                     // then treated as absent from the book.
-                    if (kansl[ricv] == "") {
+                    if (HitTexts[i] == "") {
                         CloseAllDataReaders();
                         return false;
                     }
                 }
             }
             // Sorting lets the record windows below move forward only.
-            Array.Sort(kansl2);
+            Array.Sort(RecordNos);
             // Records are paged in windows of 100 consecutive records. The first window starts at
             // the smallest record number.
-            XcSdd = 100;
+            WindowSize = 100;
             int BoundryL = 0;
             int BoundryH = 0;
-            Tablereader.BaseStream.Position = kansl2[0] * RecordWidth;
-            BoundryL = kansl2[0];
-            BoundryH = kansl2[0] + XcSdd - 1;
-            byte[] ramad = Tablereader.ReadBytes(RecordWidth * XcSdd);
-            MemoryStream ms = new MemoryStream(ramad);
+            Tablereader.BaseStream.Position = RecordNos[0] * RecordWidth;
+            BoundryL = RecordNos[0];
+            BoundryH = RecordNos[0] + WindowSize - 1;
+            byte[] Window = Tablereader.ReadBytes(RecordWidth * WindowSize);
+            MemoryStream ms = new MemoryStream(Window);
             MemoTablereader = new BinaryReader(ms, System.Text.Encoding.Default);
-            for (int ii = 0; ii < kansl2.Length; ii++) {
+            for (int ii = 0; ii < RecordNos.Length; ii++) {
                 // A record outside the cached window loads a new window starting at that record.
                 // Sorted input means this is entered at most once per record.
-                while (kansl2[ii] > BoundryH) {
-                    Tablereader.BaseStream.Position = kansl2[ii] * RecordWidth;
-                    BoundryL = kansl2[ii];
-                    BoundryH = kansl2[ii] + XcSdd - 1;
-                    ramad = Tablereader.ReadBytes(RecordWidth * XcSdd);
-                    ms = new MemoryStream(ramad);
+                while (RecordNos[ii] > BoundryH) {
+                    Tablereader.BaseStream.Position = RecordNos[ii] * RecordWidth;
+                    BoundryL = RecordNos[ii];
+                    BoundryH = RecordNos[ii] + WindowSize - 1;
+                    Window = Tablereader.ReadBytes(RecordWidth * WindowSize);
+                    ms = new MemoryStream(Window);
                     MemoTablereader = new BinaryReader(ms, System.Text.Encoding.Default);
                 }
                 // This is the position of the record inside the cached window. For example, with a
                 // window from 500 and record 537 and RecordWidth 40, it is (37)*40 = 1480.
-                MemoTablereader.BaseStream.Position = (kansl2[ii] - BoundryL) * RecordWidth;
+                MemoTablereader.BaseStream.Position = (RecordNos[ii] - BoundryL) * RecordWidth;
                 // ReadString expects a length-prefixed string at the start of each record.
-                p22 = MemoTablereader.ReadString();
-                if (p22.StartsWith(BookPrefix)) {
+                RecordKey = MemoTablereader.ReadString();
+                if (RecordKey.StartsWith(BookPrefix)) {
                     CloseAllDataReaders();
                     return true;
                 }
@@ -2739,10 +2739,10 @@ namespace LANNOVIA {
         /// Rank of a narrator record: field 11, where 20 and above count as 1 and unparsable
         /// values count as 0.
         /// </summary>
-        private static int GetRawyRotba(string[] Kanaz) {
+        private static int GetRawyRotba(string[] RawyFields) {
             int RawyRotba;
             try {
-                RawyRotba = int.Parse(Kanaz[11].Trim());
+                RawyRotba = int.Parse(RawyFields[11].Trim());
                 if (RawyRotba >= 20) RawyRotba = 1;
             } catch {
                 RawyRotba = 0;
@@ -2772,18 +2772,18 @@ namespace LANNOVIA {
                     WriteErrorInFile(HadithID + "\t" + String.Join(",", RowahIDs) + "\t" + id);
                     return -1;
                 }
-                string[] Kanaz = RawyRecord.Split('\t');
-                int RawyRotba = Math.Min(GetRawyRotba(Kanaz), 12);
-                string ShortName = Extract_SubPart_From_Rawy_Name(Kanaz[3]);
-                string Name = (Kanaz[12].Trim() != "") ? ShortName + " وهو " + Kanaz[12].Trim() : ShortName;
+                string[] RawyFields = RawyRecord.Split('\t');
+                int RawyRotba = Math.Min(GetRawyRotba(RawyFields), 12);
+                string ShortName = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
+                string Name = (RawyFields[12].Trim() != "") ? ShortName + " وهو " + RawyFields[12].Trim() : ShortName;
                 RotbaArray[RawyRotba] = (RotbaArray[RawyRotba] == null) ? Name : RotbaArray[RawyRotba] + " ، و" + Name;
                 ArrayNoOfRowahInRotba[RawyRotba]++;
                 if (RawyRotba == 0) {
                     UnknownCount++;
                     UnknownNames = (UnknownNames == "") ? ShortName : UnknownNames + " و" + ShortName;
-                    if (Kanaz[13].Trim() == "1") bUnkownSahaby = true;
+                    if (RawyFields[13].Trim() == "1") bUnkownSahaby = true;
                 }
-                if (Kanaz[15].Trim() == "1") {
+                if (RawyFields[15].Trim() == "1") {
                     TadleeseArray.Add(id);
                     TadleeseRotba.Add(RawyRotba);
                     ShiekhElModales.Add(i + 1 < RowahIDs.Length ? RowahIDs[i + 1].Trim() : "");
