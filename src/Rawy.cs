@@ -1912,31 +1912,31 @@ namespace LANNOVIA
         private static int Ternary_Search_Encryption(int Start, int End, string Searched_Token)
         {
             string csvRow = "";
-            int mid1 = 0;
-            int result = 0;
-            int mid2 = 0;
+            int One_Third = 0;
+            int Midpoint2 = 0;
+            int Midpoint1 = 0;
 
             while (Start < End)
             {
-                mid1 = (End - Start) / 3;
-                mid2 = Start + mid1;
+                One_Third = (End - Start) / 3;
+                Midpoint1 = Start + One_Third;
 
-                csvRow = Get_Position_Encryption(mid2).Trim() + EncryptData(" ");
+                csvRow = Get_Position_Encryption(Midpoint1).Trim() + EncryptData(" ");
 
                 if (string.CompareOrdinal(Searched_Token, csvRow) <= 0)
-                    End = mid2;
+                    End = Midpoint1;
                 else
                 {
-                    result = mid2 + mid1;
-                    csvRow = Get_Position_Encryption(result).Trim() + EncryptData(" ");
+                    Midpoint2 = Midpoint1 + One_Third;
+                    csvRow = Get_Position_Encryption(Midpoint2).Trim() + EncryptData(" ");
 
                     if (string.CompareOrdinal(Searched_Token, csvRow) <= 0)
                     {
-                        Start = mid2 + 1;
-                        End = result;
+                        Start = Midpoint1 + 1;
+                        End = Midpoint2;
                     }
                     else
-                        Start = result + 1;
+                        Start = Midpoint2 + 1;
                 }
             }
 
@@ -2086,33 +2086,33 @@ namespace LANNOVIA
         private static int Ternary_Search(int Start, int End, string Searched_Token)
         {
             string csvRow = "";
-            int mid1 = 0;
-            int result = 0;
-            int mid2 = 0;
+            int One_Third = 0;
+            int Midpoint2 = 0;
+            int Midpoint1 = 0;
 
             while (Start < End)
             {
-                mid1 = (End - Start) / 3;
-                mid2 = Start + mid1;
+                One_Third = (End - Start) / 3;
+                Midpoint1 = Start + One_Third;
 
-                csvRow = Get_Position(mid2).Trim() + ' ';
+                csvRow = Get_Position(Midpoint1).Trim() + ' ';
 
                 // The comparison is ordinal, so the files must be sorted by code point and not by
                 // Arabic culture rules. A culture-aware sort would send the search down the wrong
                 // branch.
                 if (string.CompareOrdinal(Searched_Token, csvRow) <= 0)
-                    End = mid2;
+                    End = Midpoint1;
                 else
                 {
-                    result = mid2 + mid1;
-                    csvRow = Get_Position(result).Trim() + ' ';
+                    Midpoint2 = Midpoint1 + One_Third;
+                    csvRow = Get_Position(Midpoint2).Trim() + ' ';
 
                     if (string.CompareOrdinal(Searched_Token, csvRow) <= 0)
                     {
-                        Start = mid2+1;
-                        End = result;
+                        Start = Midpoint1+1;
+                        End = Midpoint2;
                     }else
-                        Start = result + 1;
+                        Start = Midpoint2 + 1;
                 }
             }
 

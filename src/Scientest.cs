@@ -1994,34 +1994,34 @@ namespace LANNOVIA
             //There are (is) some Rawys before the Start position which satisfy the searched Rawy
             //There are (is) some Rawys after the End position which satisfy the searched Rawy
 
-            int YornYM_th = 0;
-            int ornym_th = 0, Yth = 0;
+            int One_Third = 0;
+            int Midpoint1 = 0, Midpoint2 = 0;
 
             // Each pass keeps one third of [Start, End], e.g. Start 1, End 10 checks 4 and then 7.
             // The lowest matching key ends up at Start, because ties move End down.
             while (Start < End)
             {
-                YornYM_th = (End - Start) / 3;
+                One_Third = (End - Start) / 3;
 
                 //1st Comparision
-                ornym_th = Start + YornYM_th;
-                mid_data = Get_Position_Encryption(ornym_th).Trim() + EncryptData(" ");
+                Midpoint1 = Start + One_Third;
+                mid_data = Get_Position_Encryption(Midpoint1).Trim() + EncryptData(" ");
 
                 if (string.CompareOrdinal(Searched_Token, mid_data) <= 0) //Loop
-                    End = ornym_th;
+                    End = Midpoint1;
                 else
                 {
                     // 2nd Comraysion
-                    Yth = ornym_th + YornYM_th;
-                    mid_data = Get_Position_Encryption(Yth).Trim() + EncryptData(" ");
+                    Midpoint2 = Midpoint1 + One_Third;
+                    mid_data = Get_Position_Encryption(Midpoint2).Trim() + EncryptData(" ");
 
                     if (string.CompareOrdinal(Searched_Token, mid_data) <= 0)
                     {
-                        Start = ornym_th + 1;
-                        End = Yth;
+                        Start = Midpoint1 + 1;
+                        End = Midpoint2;
                     }
                     else
-                        Start = Yth + 1;
+                        Start = Midpoint2 + 1;
                 }
             }//while
 
@@ -2226,36 +2226,36 @@ namespace LANNOVIA
             //There are (is) some Rawys before the Start position which satisfy the searched Rawy
             //There are (is) some Rawys after the End position which satisfy the searched Rawy
 
-            int YornYM_th = 0;
-            int ornym_th = 0, Yth = 0;
+            int One_Third = 0;
+            int Midpoint1 = 0, Midpoint2 = 0;
 
             while (Start < End)
             {
-                YornYM_th = (End - Start) / 3;
+                One_Third = (End - Start) / 3;
 
                 //1st Comparision
-                ornym_th = Start + YornYM_th;
+                Midpoint1 = Start + One_Third;
                 // A trailing space is added to each key, the same as to the token, so prefix tests
                 // stop at word boundaries.
-                mid_data = Get_Position(ornym_th).Trim() + ' ';
+                mid_data = Get_Position(Midpoint1).Trim() + ' ';
 
                 // The <= sends ties to the lower third, so the search settles on the earliest
                 // duplicate key.
                 if (string.CompareOrdinal(Searched_Token, mid_data) <= 0) //Loop
-                    End = ornym_th;
+                    End = Midpoint1;
                 else
                 {
                     // 2nd Comraysion
-                    Yth = ornym_th + YornYM_th;
-                    mid_data = Get_Position(Yth).Trim() + ' ';
+                    Midpoint2 = Midpoint1 + One_Third;
+                    mid_data = Get_Position(Midpoint2).Trim() + ' ';
 
                     if (string.CompareOrdinal(Searched_Token, mid_data) <= 0)
                     {
-                        Start = ornym_th + 1;
-                        End = Yth;
+                        Start = Midpoint1 + 1;
+                        End = Midpoint2;
                     }
                     else
-                        Start = Yth + 1;
+                        Start = Midpoint2 + 1;
                 }
             }//while
 
@@ -3576,7 +3576,7 @@ namespace LANNOVIA
             ArrayList KategoryArray = new ArrayList();
             char[] delimiters = { ',', '،' };
             string Kategory = "";
-            int CountFalse = -1;
+            int PartIndex = -1;
             bool bFound = false;
 
 
@@ -3587,8 +3587,8 @@ namespace LANNOVIA
                 for (int i = 0; i < Temp.Length; i++)
                 {
                     // Parts are stored and looked up trimmed.
-                    if ((CountFalse = DataArray.IndexOf(Temp[i].Trim())) >= 0)
-                        KategoryArray[CountFalse] += Kategory;
+                    if ((PartIndex = DataArray.IndexOf(Temp[i].Trim())) >= 0)
+                        KategoryArray[PartIndex] += Kategory;
                     else
                     {
                         DataArray.Add(Temp[i].Trim());
@@ -3974,8 +3974,8 @@ namespace LANNOVIA
             StringBuilder eString = new StringBuilder();
             for (int i = 0; i < charArr.Length; i++)
             {
-                int iIncreased = charArr[i];
-                string tempString = iIncreased.ToString();
+                int charCode = charArr[i];
+                string tempString = charCode.ToString();
                 string[] keys = new string[table.Keys.Count];
                 string[] values = new string[table.Values.Count];
                 table.Keys.CopyTo(keys, 0);
@@ -4004,8 +4004,8 @@ namespace LANNOVIA
             StringBuilder eString = new StringBuilder();
             for (int i = 0; i < charArr.Length; i++)
             {
-                int iIncreased = charArr[i];
-                string tempString = iIncreased.ToString();
+                int charCode = charArr[i];
+                string tempString = charCode.ToString();
                 string[] keys = new string[table2.Keys.Count];
                 string[] values = new string[table2.Values.Count];
                 table2.Keys.CopyTo(keys, 0);
