@@ -1318,17 +1318,17 @@ namespace LANNOVIA
         /// 	CONSTRUCTORS, DESTRUCTORS AND HELPERS
         ///***********************************************************************
 
-        private int i;
+        private int Image1Taken;
 
         public MyButton()
             : base()
         {
 
-            i = 0;
+            Image1Taken = 0;
             Image3 = null;
         }
 
-        private bool Downn = false;
+        private bool bDown = false;
 
         public System.Drawing.Image Image1 = null;
         public System.Drawing.Image Image2 = null;
@@ -1376,12 +1376,12 @@ namespace LANNOVIA
         {
             // While the button is held down by the Down property, mouse events leave the image
             // unchanged.
-            if (Downn) return;
+            if (bDown) return;
             if (Enabled)
             {
                 // The image shown before hovering is kept in Image1, and Image3 is shown while
-                // hovering. Setting i to 1 stops OnPaint from overwriting Image1.
-                i = 1;
+                // hovering. Setting Image1Taken to 1 stops OnPaint from overwriting Image1.
+                Image1Taken = 1;
 
                 Image1 = Image;
                 Image = Image3;
@@ -1393,7 +1393,7 @@ namespace LANNOVIA
 
         protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs mevent)
         {
-            if (Downn) return;
+            if (bDown) return;
             if (Enabled)
                 Image = Image2;
 
@@ -1404,7 +1404,7 @@ namespace LANNOVIA
         {
             // Focus is given up on every mouse release, even while Down is set.
             InvokeLostFocus(this, null);
-            if (Downn) return;
+            if (bDown) return;
             if (Enabled)
                 Image = Image5;
 
@@ -1413,7 +1413,7 @@ namespace LANNOVIA
 
         protected override void OnMouseLeave(EventArgs eventargs)
         {
-            if (Downn) return;
+            if (bDown) return;
             if (Enabled)
                 Image = Image5;
 
@@ -1432,9 +1432,9 @@ namespace LANNOVIA
             else
             {
                 // On the first paint only, the current Image is remembered as Image1.
-                if (i == 0)
+                if (Image1Taken == 0)
                     Image1 = Image;
-                i = 1;
+                Image1Taken = 1;
 
                 if (Image != null)
                     pevent.Graphics.DrawImage(Image, ClientRectangle);
@@ -1449,7 +1449,7 @@ namespace LANNOVIA
         {
             get
             {
-                return Downn;
+                return bDown;
             }
             set
             {
@@ -1458,11 +1458,11 @@ namespace LANNOVIA
                 if (value)
                 {
                     Image = Image2;
-                    Downn = value;
+                    bDown = value;
                 }
                 else
                 {
-                    Downn = value;
+                    bDown = value;
                     Image = Image5;
                 }
                 Refresh();

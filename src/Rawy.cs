@@ -1698,8 +1698,8 @@ namespace LANNOVIA
             }
 
             ArrayList AReturnInd = new ArrayList();
-            int Location = 0;
-            int Counter = -1;
+            int Count = 0;
+            int Offset = -1;
             string[] split;
 
             for (int i = 0; i < MRWS.Count; i++)
@@ -1707,16 +1707,16 @@ namespace LANNOVIA
   
                 split = MRWS[i].ToString().Split('_');
                 
-                Counter = int.Parse(split[0]);
-                Location = int.Parse(split[1]);
-                if (Counter >= 0)
+                Offset = int.Parse(split[0]);
+                Count = int.Parse(split[1]);
+                if (Offset >= 0)
                 {
                     BinaryReader csvindexReader2 = null;
                     try
                     {
                         csvindexReader2 = new BinaryReader(new FileStream(f2name, FileMode.Open), System.Text.Encoding.Default);
-                        csvindexReader2.BaseStream.Position = Counter;
-                        for (int j = 0; j < Location; j++)
+                        csvindexReader2.BaseStream.Position = Offset;
+                        for (int j = 0; j < Count; j++)
                             AReturnInd.Add(csvindexReader2.ReadInt32());
                         csvindexReader2.Close();
                     }
