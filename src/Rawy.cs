@@ -3633,7 +3633,6 @@ namespace LANNOVIA
             string[] TempOrg = originalStr.Split(new char[] { ' ' });//original input without any changes
             string[] Temp;
             int i = 0;
-            int indValue = 0;
             int indOrg = 0;
             int indIndx = 0;
             
@@ -4718,15 +4717,13 @@ namespace LANNOVIA
 
             char[] Array = Data.ToCharArray();
             string CharToString;
-            int CharAsciiValue;
             char StoredChar;
 
             System.Text.StringBuilder sb = new StringBuilder();
 
             for (int i = 0; i < Array.Length; i++)
             {
-                CharAsciiValue = (int)Array[i];
-                CharToString = ((Char)CharAsciiValue).ToString();
+                CharToString = Array[i].ToString();
 
                 #region Replacing
                 if (CharToString == "1")
@@ -4763,15 +4760,13 @@ namespace LANNOVIA
 
             char[] Array = Data.ToCharArray();
             string CharToString;
-            int CharAsciiValue;
             char StoredChar;
 
             System.Text.StringBuilder sb = new StringBuilder();
 
             for (int i = 0; i < Array.Length; i++)
             {
-                CharAsciiValue = (int)Array[i];
-                CharToString = ((Char)CharAsciiValue).ToString();
+                CharToString = Array[i].ToString();
 
                 #region Replacing
                 if (CharToString == "9")
@@ -4820,7 +4815,7 @@ namespace LANNOVIA
 
             for (int i = 0; i < Array.Length; i++)
             {
-                CharAsciiValue = (int)Array[i];
+                CharAsciiValue = Array[i];
                 CharToString = CharAsciiValue.ToString();
 
                 string[] array1 = new string[table.Keys.Count];
@@ -4856,7 +4851,7 @@ namespace LANNOVIA
 
             for (int i = 0; i < Array.Length; i++)
             {
-                CharAsciiValue = (int)Array[i];
+                CharAsciiValue = Array[i];
                 CharToString = CharAsciiValue.ToString();
 
                 string[] array1 = new string[table2.Keys.Count];

@@ -882,7 +882,7 @@ namespace LANNOVIA {
                 } catch { }
             }
             if (bBokharyShart || bMoslemShart) {
-                if (bBokharyShart && bMoslemShart != false) {
+                if (bBokharyShart && bMoslemShart) {
                     comment = comment + "12" + ',';
                 } else if (bBokharyShart) {
                     comment = comment + "5" + ',';
@@ -960,7 +960,7 @@ namespace LANNOVIA {
                 } catch { }
             }
             if (bBokharyShart || bMoslemShart) {
-                if (bBokharyShart && bMoslemShart != false) {
+                if (bBokharyShart && bMoslemShart) {
                     comment = comment + "12" + ',';
                 } else if (bBokharyShart && CurrentBNo != "146") {
                     comment = comment + "5" + ',';
@@ -1010,7 +1010,7 @@ namespace LANNOVIA {
                 bMoslemShart = true;
             }
             if (bBokharyShart || bMoslemShart) {
-                if (bBokharyShart && bMoslemShart != false) {
+                if (bBokharyShart && bMoslemShart) {
                     comment = comment + "12" + ',';
                 } else if (bBokharyShart) {
                     comment = comment + "5" + ',';
@@ -1996,8 +1996,7 @@ namespace LANNOVIA {
             char[] chrsorg = Data.ToCharArray();
             System.Text.StringBuilder stb1 = new System.Text.StringBuilder();
             for (int j = 0; j < chrsorg.Length; j++) {
-                int temp2 = chrsorg[j];
-                string temp3 = ((char)temp2).ToString();
+                string temp3 = chrsorg[j].ToString();
                 char k = '@';
                 if (temp3 == "1")
                     k = '9';
@@ -2030,8 +2029,7 @@ namespace LANNOVIA {
             char[] chrsorg = Data.ToCharArray();
             System.Text.StringBuilder stb1 = new System.Text.StringBuilder();
             for (int j = 0; j < chrsorg.Length; j++) {
-                int temp2 = chrsorg[j];
-                string temp3 = ((char)temp2).ToString();
+                string temp3 = chrsorg[j].ToString();
                 char k = '@';
                 if (temp3 == "9")
                     k = '1';
@@ -2108,7 +2106,7 @@ namespace LANNOVIA {
         private static string Get_Position(int position, string FilePath, int Line_Width) {
             StreamReader sr3 = new StreamReader(FilePath, System.Text.Encoding.Default);
             try {
-                sr3.BaseStream.Position = (long)(position * Line_Width);
+                sr3.BaseStream.Position = position * Line_Width;
                 string Line = sr3.ReadLine();
                 string[] strsa;
                 strsa = Line.Split('\t');
@@ -2144,7 +2142,7 @@ namespace LANNOVIA {
                         StreamReader sr2 = new StreamReader(fs, System.Text.Encoding.Default);
                         // Positioning the FileStream before the StreamReader reads anything makes
                         // ReadLine start at the record boundary.
-                        fs.Position = (long)(result * LineWidth);
+                        fs.Position = result * LineWidth;
                         string value = sr2.ReadLine().Trim();
                         string[] strss;
                         strss = value.Split('\t');
@@ -2541,8 +2539,7 @@ namespace LANNOVIA {
                 FileMode.Open), System.Text.Encoding.Default);
             System.Text.StringBuilder mStr = new System.Text.StringBuilder();
             pBinReader.BaseStream.Position = int.Parse(OffSet);
-            byte[] Ahadith = new byte[Count * 32];
-            Ahadith = pBinReader.ReadBytes(Count * 32);
+            byte[] Ahadith = pBinReader.ReadBytes(Count * 32);
             System.IO.MemoryStream ms = new System.IO.MemoryStream(Ahadith);
             pBinReader.Close();
             pBinReader = new BinaryReader(ms, System.Text.Encoding.Default);

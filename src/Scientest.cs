@@ -1372,7 +1372,6 @@ namespace LANNOVIA
 
             int pos = -1, x = -1, width = 0;
             string fileName = "";
-            string fileName2 = "";
 
             string Dec_Path = Current_Directory + "\\ProjectFiles\\Files\\S1\\R3\\";
 
@@ -2072,12 +2071,9 @@ namespace LANNOVIA
         {
 
 
-            int x = -1;
             string str1 = "";
-            string str2 = "";
             string Dic_Path = Current_Directory + "\\ProjectFiles\\Files\\S1\\R6\\";
             int width = 0;
-            int pos = -1;
             // Resets shared statics; Get_Position and GetPosition also use File_Path and
             // Line_Width, so nested calls would clash.
             Line_Width = 0;
@@ -2132,7 +2128,6 @@ namespace LANNOVIA
 
             int x = -1;
             string str1 = "";
-            string str2 = "";
             string Dic_Path = Current_Directory + "\\ProjectFiles\\Files\\S1\\R6\\";
             int width = 0;
             int pos = -1;
@@ -2304,8 +2299,8 @@ namespace LANNOVIA
         private static void CompareInvertedTernary(string str, int fileType)
         {
             int Rawycount = 0;
-            int x = -1, pos = -1;
-            int FC = 0, YSte = -1, YEnd = 0, YCount = 0;
+            int pos = -1;
+            int YSte = -1, YEnd = 0, YCount = 0;
             Line_Width = 0;
             File_Path = "";
             string fileName1 = "", fileName2 = "";
@@ -3129,7 +3124,6 @@ namespace LANNOVIA
         {
             char[] delimiters = { ',', '،' };
             string[] array1 = originalStr.Split(' ');
-            int k = 0;
             int temp = 0;
             int index = 0;
             // Joined tokens such as "رسول_الله" are split back into their spoken form.

@@ -202,22 +202,21 @@ namespace LANNOVIA
 						// Each line's key is its first tab-separated field; lines with an empty
 						// key are skipped.
 						string[] Lines = Full_String.Split('\n');
-						int old_index_of = 0, index_of = 0;
+						int Line_Offset = 0;
 						string[] Line_at_Index;
 				
-						// old_index_of is the byte offset of the current line, so each key is taken
+						// Line_Offset is the byte offset of the current line, so each key is taken
 						// at the start of its own line.
-						for(int Index = 0; Index  <  Lines.Length; old_index_of += Encoding.Default.GetByteCount(Lines[Index]) + 1, Index++)
+						for(int Index = 0; Index  <  Lines.Length; Line_Offset += Encoding.Default.GetByteCount(Lines[Index]) + 1, Index++)
 						{
 							Line_at_Index = Lines[Index].Split('\t');
 							if(Line_at_Index[0] == "")
 								continue;
-							index_of = old_index_of;
 							CF_Linker = new CF_Object();
 							// Keys are stored only as Stable_Hash values, which do not change from
 							// run to run.
 							CF_Linker.ID = Stable_Hash(Line_at_Index[0]);
-							CF_Linker.TEXT = index_of.ToString();
+							CF_Linker.TEXT = Line_Offset.ToString();
 							Unsrted_Cf.Add(CF_Linker);
 						}
 					}
