@@ -5,7 +5,7 @@ using System.Text;
 using LANNOVIA;
 using Xunit;
 
-// H1-H11 on the shipped sample data (the working directory is the build output).
+// Hadith texts and their links on the shipped sample data (the working directory is the build output).
 public class HadithTests
 {
     static string Chains(ArrayList sanads)
@@ -143,7 +143,7 @@ public class HadithTests
     }
 }
 
-// H11: Search's index on files it builds itself.
+// Search's index on files it builds itself.
 public class SearchTests
 {
     static Search Open(string text, bool hadeath, bool tahzeeb, bool oneColumn)

@@ -7,7 +7,7 @@ using Xunit;
 // The library keeps its search state in statics, so no two tests may run at once.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// R1-R12 on the shipped narrator sample.
+// Narrator records and searches on the shipped narrator sample.
 public class RawyTests
 {
     static string Ids(ArrayList list)

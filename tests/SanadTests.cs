@@ -3,7 +3,7 @@ using System.IO;
 using LANNOVIA;
 using Xunit;
 
-// C1, C2, C4-C11 on the shipped sample chains.
+// Chain grading and its helpers on the shipped sample chains.
 public class SanadTests
 {
     public SanadTests()

@@ -4,7 +4,7 @@ using System.Text;
 using LANNOVIA;
 using Xunit;
 
-// S1-S9 on the shipped scholar sample.
+// Scholar records and searches on the shipped scholar sample.
 public class ScientestTests
 {
     static string Ids(ArrayList list)

@@ -2,7 +2,7 @@ using System.Collections;
 using LANNOVIA;
 using Xunit;
 
-// H2, H3, H4, R3, R11: the jobs that need no data files.
+// The text jobs that need no data files.
 public class TextTests
 {
     [Fact]

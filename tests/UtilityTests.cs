@@ -6,8 +6,9 @@ using System.Windows.Forms;
 using LANNOVIA;
 using Xunit;
 
-// U1-U4 on the shipped database, and C3 through it. The test host runs from the SDK's folder, so
-// the connection is pointed at the database beside the tests, where a program would find it.
+// The shared connection and table helpers on the shipped database. The test host runs from the
+// SDK's folder, so the connection is pointed at the database beside the tests, where a program
+// would find it.
 public class UtilityTests
 {
     public static readonly string Database = Path.Combine(Directory.GetCurrentDirectory(), "Required Files", "Asaneed DB.mdb");
@@ -100,7 +101,7 @@ public class UtilityTests
     }
 }
 
-// C3: the full-chain lookup in the database.
+// Grading with the full-chain lookup in the database.
 public class DatabaseGradingTests
 {
     public DatabaseGradingTests()
@@ -153,7 +154,7 @@ public class DatabaseGradingTests
     }
 }
 
-// W1: the image button.
+// The image button.
 public class MyButtonTests
 {
     class Pressable : MyButton
