@@ -3395,7 +3395,7 @@ namespace LANNOVIA
         private static ArrayList Advanced_Search(Scientest ModifiedData)
         {
             ArrayList ReturnedRawy = new ArrayList();
-            int Qpos = 0;
+            int id = 0;
             string[] strArray;
             string ReplacedStr = "";
             string Categories = "";
@@ -3467,8 +3467,8 @@ namespace LANNOVIA
             for (int i = 0; i < Rawys1.Count; i++)
             {
                 scientest = new Scientest();
-                Qpos = (int)Rawys1[i];
-                scientest = RetrieveRawy(Qpos.ToString());
+                id = (int)Rawys1[i];
+                scientest = RetrieveRawy(id.ToString());
                 ReturnedRawy.Add(scientest);
             }
             return ReturnedRawy;
