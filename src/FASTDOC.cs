@@ -702,8 +702,7 @@ namespace LANNOVIA
             // The second reader continues at the start position plus the number of characters
             // read, so that the final partial line is included.
             R.BaseStream.Position = It + Start_Of_Block_In_File;
-            string Last = "";
-            Last = R.ReadLine();
+            string Last = R.ReadLine();
             R.Close();
 
 

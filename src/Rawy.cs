@@ -123,8 +123,7 @@ namespace LANNOVIA
 
         public static bool IsSahaby(string RawyID)
         {
-            Rawy r = new Rawy();
-            r = Rawy.RetrieveByID(RawyID);
+            Rawy r = Rawy.RetrieveByID(RawyID);
 
             if (r != null && r.Tabaka == "1")
                 return true;
@@ -196,8 +195,7 @@ namespace LANNOVIA
                 text = text.Replace(" و ", " ");
                 text = text.Replace('-', ' ');
 
-                char[] chars = new char[text.Length];
-                chars = text.ToCharArray();
+                char[] chars = text.ToCharArray();
                 // An alef followed by tanween fath is marked with '$'. RemoveTashkeel deletes '$',
                 // so the alef is dropped together with the diacritic.
                 for (int i = 0; i < chars.Length; i++)

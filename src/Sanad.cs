@@ -1516,8 +1516,7 @@ namespace LANNOVIA {
                 } else
                     return false;
             }
-            string TrimmedValue = "";
-            TrimmedValue = SanadWords[0].Trim(new char[] { ',', ' ' });
+            string TrimmedValue = SanadWords[0].Trim(new char[] { ',', ' ' });
             string[] TrimWords;
             if (TrimmedValue.Length > 0) {
                 TrimWords = TrimmedValue.Split(',');
@@ -1570,8 +1569,7 @@ namespace LANNOVIA {
                 } else
                     return false;
             }
-            string TrimmedValue = "";
-            TrimmedValue = SanadWords[0].Trim(new char[] { ',', ' ' });
+            string TrimmedValue = SanadWords[0].Trim(new char[] { ',', ' ' });
             string[] TrimWords;
             if (TrimmedValue.Length > 0) {
                 TrimWords = TrimmedValue.Split(',');
@@ -2166,8 +2164,7 @@ namespace LANNOVIA {
         /// </summary>
         private string GetWordIndices(string WordToSearch, string Indexpath1, string Indexpath2) {
             string FilePath1 = Indexpath1;
-            string res = "";
-            res = CompareStringTernary(WordToSearch, FilePath1);
+            string res = CompareStringTernary(WordToSearch, FilePath1);
             if (res == "") return "";
             string res1, res2;
             // This assumes the offset digit is a single character, so the bit offset must be 0–9.
@@ -2587,8 +2584,7 @@ namespace LANNOVIA {
             string RecordKey = "";
             string indexFilePath = DataBasePath + "Collected2 2.txt_C.ofk";
             string CompressedFilePath = DataBasePath + "Collected2 2.txt_C.ind";
-            System.Text.StringBuilder Hits = null;
-            Hits = new System.Text.StringBuilder(GetIdecies(SanadNew, CompressedFilePath, indexFilePath, true));
+            System.Text.StringBuilder Hits = new System.Text.StringBuilder(GetIdecies(SanadNew, CompressedFilePath, indexFilePath, true));
             string[] HitTexts = Hits.ToString().Split(',');
             int[] RecordNos = new int[HitTexts.Length];
             for (int i = 0; i < HitTexts.Length; i++) {

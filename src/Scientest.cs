@@ -197,10 +197,8 @@ namespace LANNOVIA
         /// </summary>
         public static bool IsSahaby(string RawyID)
         {
-            Scientest Rawy = new Scientest();
-
             // RetrieveByID(string) returns null for an id with no digits.
-            Rawy = RetrieveByID(RawyID);
+            Scientest Rawy = RetrieveByID(RawyID);
             //if Tabaka == 1
             if (Rawy != null && Rawy.Tabaka == "1")
                 return true;
@@ -277,9 +275,8 @@ namespace LANNOVIA
                 
 
                 // Mark the alef carrying tanween
-                char[] cToken = new char[text.Length];
-                cToken = text.ToCharArray();
-                // Starts at 1 so cToken[i - 1] is always in range.
+                char[] cToken = text.ToCharArray();
+                // The i > 0 test keeps cToken[i - 1] in range.
                 for (int i = 0; i < cToken.Length; i++)
                 {
                     // 1611 is fathatan and 1575 is alef: an alef followed by tanween becomes '$',
