@@ -1607,7 +1607,7 @@ namespace LANNOVIA {
             ArrayList HasTadlees = new ArrayList();
             string NoTadl = "";
             string Tadl = "";
-            string TadlTadl = "";
+            string ShortName = "";
             try {
                 HadithText = Get_HadithText(HadithID);
             } catch {
@@ -1664,17 +1664,17 @@ namespace LANNOVIA {
                     // the narrator to the unstated group and set bUnknown. Any other word counts
                     // as stated hearing.
                     if (str == "أن" || str == "عن" || str == "ذكر") {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
-                        NoTadlees.Add(TadlTadl);
-                        NoTadl = NoTadl + TadlTadl + "،";
+                        ShortName = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
+                        NoTadlees.Add(ShortName);
+                        NoTadl = NoTadl + ShortName + "،";
                         // bUnknown is static and is not cleared here. It also switches the final
                         // prefix below to "لأن في الإسناد" and feeds the verdict in
                         // RegalohThekaat_TEMP.
                         bUnknown = true;
                     } else {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
-                        Tadl = Tadl + TadlTadl + "،";
-                        HasTadlees.Add(TadlTadl);
+                        ShortName = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
+                        Tadl = Tadl + ShortName + "،";
+                        HasTadlees.Add(ShortName);
                     }
                 }
             }
@@ -1728,7 +1728,7 @@ namespace LANNOVIA {
             ArrayList HasTadlees = new ArrayList();
             string NoTadl = "";
             string Tadl = "";
-            string TadlTadl = "";
+            string ShortName = "";
             try {
                 HadithText = Get_HadithText(HadithID);
             } catch {
@@ -1773,13 +1773,13 @@ namespace LANNOVIA {
                     // This branch records the narrator without touching bUnknown, unlike the
                     // general variant.
                     if (str == "أن" || str == "عن" || str == "ذكر") {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
-                        NoTadlees.Add(TadlTadl);
-                        NoTadl = NoTadl + TadlTadl + "،";
+                        ShortName = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
+                        NoTadlees.Add(ShortName);
+                        NoTadl = NoTadl + ShortName + "،";
                     } else {
-                        TadlTadl = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
-                        Tadl = Tadl + TadlTadl + "،";
-                        HasTadlees.Add(TadlTadl);
+                        ShortName = Extract_SubPart_From_Rawy_Name(RawyFields[3]);
+                        Tadl = Tadl + ShortName + "،";
+                        HasTadlees.Add(ShortName);
                     }
                 }
             }
